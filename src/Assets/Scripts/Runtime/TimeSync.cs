@@ -1,0 +1,73 @@
+using System;
+using System.Collections;
+using System.Linq;
+using System.Text;
+using UnityEngine;
+using UnityEngine.Networking;
+
+namespace system
+{
+	public static class TimeSync
+	{
+		public static IEnumerator SyncTime()
+		{
+			var times = new double[3];
+			for (int i = 0; i < 3; i++)
+			{
+				var time = utils.UnixTime.Microtime();
+				var r = new Req();
+				times[i] = 0;
+				yield return r.Request();
+				if (r.Failed)
+				{
+					continue;
+				}
+
+				var requestTime = Math.Round(r.ResultTime - time, 4);
+				times[i] = requestTime;
+			}
+
+			var res = times.Aggregate((a, b) => a + b);
+			var diff = Math.Round(res / times.Length, 4);
+			utils.UnixTime.AddShift(diff);
+		}
+
+		private class Req
+		{
+			private string _response;
+			private bool _failed = true;
+			public bool Failed => _failed;
+			public double ResultTime { get; private set; }
+
+			public IEnumerator Request()
+			{
+				const int secimeout = 30;
+
+				UnityWebRequest webRequest = new UnityWebRequest(Settings.Rpc.CurrentTimeUrl)
+				{
+					useHttpContinue = false,
+					chunkedTransfer = false,
+					timeout = secimeout,
+					method = UnityWebRequest.kHttpVerbGET,
+					downloadHandler = new DownloadHandlerBuffer()
+				};
+
+				yield return webRequest.Send();
+				if (!webRequest.isHttpError && !webRequest.isNetworkError)
+				{
+					try
+					{
+						var str = Encoding.UTF8.GetString(webRequest.downloadHandler.data);
+						ResultTime = double.Parse(str);
+					}
+					catch (UnityException)
+					{
+						Debug.Log("RpcRequestError: json parsing fail");
+					}
+
+					_failed = false;
+				}
+			}
+		}
+	}
+}

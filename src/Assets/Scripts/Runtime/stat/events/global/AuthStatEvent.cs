@@ -1,0 +1,21 @@
+namespace system.stat.events.global
+{
+	public class AuthStatEvent : BasicEvent, system.stat.IYandexStatEvent, system.stat.IUnityStatEvent
+	{
+		private const string EventName = "Auth";
+
+		public AuthStatEvent()
+		{
+			DStat.Profile.StartWatching();
+		}
+
+		public void TouchYandex()
+		{
+			AppMetrica.Instance.ReportEvent(EventName);
+		}
+
+		public void TouchUnity()
+		{
+		}
+	}
+}

@@ -1,0 +1,26 @@
+using System.Collections.Generic;
+
+namespace system.stat.events.global
+{
+	public class StateLoadedEvent : BasicEvent, system.stat.IYandexStatEvent, system.stat.IUnityStatEvent
+	{
+		private readonly Dictionary<string, object> statParams = new Dictionary<string, object>();
+		private const string EventName = "StateLoaded";
+
+		public StateLoadedEvent(string state, int time)
+		{
+			DStat.Profile.StartWatching();
+			statParams["state"] = state;
+			statParams["ms"] = time;
+		}
+
+		public void TouchYandex()
+		{
+			AppMetrica.Instance.ReportEvent(EventName, statParams);
+		}
+
+		public void TouchUnity()
+		{
+		}
+	}
+}

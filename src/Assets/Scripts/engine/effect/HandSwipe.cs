@@ -1,0 +1,6 @@
+namespace coregame.engine.effect {
+  public class HandSwipe : UiEffect {
+    public HandSwipe() {
+    }
+  }
+}

@@ -1,0 +1,6 @@
+namespace coregame.engine.effect {
+  public class ShowNapalm : UiEffect {
+    public ShowNapalm() {
+    }
+  }
+}

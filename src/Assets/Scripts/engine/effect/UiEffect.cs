@@ -1,0 +1,3 @@
+namespace coregame.engine.effect {
+  public abstract class UiEffect {}
+}

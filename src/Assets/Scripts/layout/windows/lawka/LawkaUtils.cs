@@ -1,0 +1,9 @@
+namespace ui.layout.windows.lawka
+{
+    public class LawkaUtils
+    {
+        public LawkaUtils()
+        {
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace ui.q.lego.windows
+{
+    public class Misc
+    {
+        public static void ShowJournal()
+        { 
+        }
+    }
+}

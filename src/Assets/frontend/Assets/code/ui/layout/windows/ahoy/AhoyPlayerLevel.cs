@@ -1,0 +1,58 @@
+using System.Linq;
+using ui.x;
+using ui.x.prop;
+using ui.x.raw;
+using ui.x.support;
+using utils.lang;
+using L = system.localization.L;
+
+namespace ui.layout.windows.ahoy
+{
+    public class AhoyPlayerLevel : Ahoy
+    {
+        protected override L Title() => L.Wnd.Title.Ahoy.Player.Levelup;
+
+
+        protected override XObj TapeValue()
+        {
+            var team = state.GameState.OfTypeId<state.items.SResource>(6);
+            return X.HDiv(parent: U.Content,
+                    gapX: 8,
+                    anchor: ui.q.types.Anchor.Middle)
+                .NestedInMulti(
+                    Txt.AhoyYellow(L.Wnd.Level.Full),
+                    X.Img(team.AssetKey(state.assetkey.AssetSize.Tiny)),
+                    Txt.AhoyYellow(team.NumValue.CastToT()));
+        }
+
+        protected override XObj AhoyContent()
+        {
+            var bonuses = state.utils.PlayerLevelsInfo.GetBonusesForLevel(state.GameState.OfTypeId(6).NumValue.Get())
+                .Select(b => new Pair<state.items.SBonus, double>
+                    (state.GameState.OfTypeId<state.items.SBonus>((b.First)), b.Second))
+                .Where(b => b.First.LibItem.TypeId != 43 && b.First.LibItem.TypeId != 42);
+
+            return X.VDiv(parent: U.Parent, padX: 12, padY: 12, padH: 12, anchor: ui.q.types.Anchor.Middle)
+                .NestedInMulti(
+                    Txt.AhoyAccent(L.Wnd.Ahoy.Playerlevel),
+                    ui.q.lego.alias.Area.Dark(284).NestedInMulti(
+                        X.ScrollBox(parent: U.Parent, content: U.Parent, anchor: ui.q.types.Anchor.MiddleTop)
+                            .NestedInMulti(
+                                X.VDiv(parent: U.Parent, anchor: ui.q.types.Anchor.Middle)
+                                    .NestedInMulti(
+                                        bonuses
+                                            .Select(el => X.HDiv(parent: U.Parent, gapX: 0, anchor: ui.q.types.Anchor.Middle)
+                                                .NestedInMulti(layout.resource.Frame.SmallWithTooltip(el.First),
+                                                    ui.q.lego.windows.WinBlock.Spacer(12),
+                                                    Txt.AhoyAccent(L.Item.Name(el.First.TypeId)),
+                                                    ui.q.lego.windows.WinBlock.FillSpacer(),
+                                                    Txt.AhoyAccent(L.Item.Bonus.Value(el.First.TypeId, el.Second)))).ToArray()
+                                    ))
+                    ),
+                    X.HDiv(anchor: ui.q.types.Anchor.Middle).NestedInMulti(
+                        ui.q.lego.alias.Btn.AlwaysGreen(L.Btn.Ok, ui.managers.MWindow.Pop, 168),
+                        ui.q.lego.alias.Btn.AlwaysBlue(L.Btn.Share, () => system.fb.Share.Posting.TeamLevel(GetType().Name), 168))
+                    );
+        }
+    }
+}

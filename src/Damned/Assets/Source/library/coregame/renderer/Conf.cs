@@ -1,0 +1,19 @@
+namespace coregame.renderer {
+    public static class Conf {
+        public static readonly int TileSize = 144;
+
+        public static readonly bool ShowTypeId = false;
+        
+        public static class Duration {
+            public const double HeroMove = 0.22;
+            public const double OpenFog = 0.1;
+            public const double SpawnField = 0.3;
+            public const double EnemyMove = 0.2;
+            public const double Attack = 0.25;
+        }
+
+        public const double HealFps = 12;
+        public const double BlastFps = 12;
+        public const double DefaultFps = 12;
+    }
+}

@@ -1,0 +1,11 @@
+using coregame.renderer.maneuver.storage;
+
+namespace coregame.renderer.maneuver {
+    public interface IChainable {
+        IChainable Fork(params IChainable[] others);
+        IChainable Then(IChainable other);
+        IChainable WhenAll(params IChainable[] others);
+        IChainable WhenAny(params IChainable[] others);
+        IChainable WhenSome(int count, params IChainable[] others);
+    }
+}

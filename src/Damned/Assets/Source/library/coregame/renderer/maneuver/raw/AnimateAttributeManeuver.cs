@@ -1,0 +1,3 @@
+namespace coregame.renderer.maneuver.raw {
+    public class AnimateAttributeManeuver { }
+}

@@ -1,0 +1,6 @@
+namespace coregame.renderer.maneuver.raw {
+    public class EmptyManeuver : Maneuver {
+        public EmptyManeuver() { }
+        protected override bool Execute() { return true; }
+    }
+}

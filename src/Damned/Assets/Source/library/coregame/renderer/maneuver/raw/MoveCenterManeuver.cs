@@ -1,0 +1,43 @@
+using UnityEngine;
+
+namespace coregame.renderer.maneuver.raw {
+    public class MoveCenterManeuver : Maneuver {
+        private readonly double _duration;
+        private readonly Easing _easing;
+        private readonly FieldController _controller;
+        private readonly Vector2 _to;
+
+        private Vector2 _from;
+
+        public MoveCenterManeuver(FieldController controller, double x1, double y1, double duration = -1, Easing easing = null) {
+            _controller = controller;
+            _duration = duration;
+            _to = new Vector2((float) x1, (float) y1);
+            _easing = easing ?? Easing.Linear;
+        }
+
+        protected override void Init() {
+            _from = new Vector2((float)_controller.X, (float)_controller.Y);
+        }
+
+        protected override bool Execute() {
+            double p;
+            bool b;
+            if (_duration <= 0) {
+                p = 1;
+                b = true;
+            } else {
+                p = ElapsedTime / _duration;
+                b = (p >= 1);
+            }
+            if (p > 1) 
+                p = 1;
+            MoveTo(Vector2.Lerp(_from, _to, (float)_easing.Map(p)));
+            return b;
+        }
+
+        private void MoveTo(Vector2 target) {
+            _controller.SetCenter(target.x, target.y);
+        }
+    }
+}

@@ -1,0 +1,17 @@
+using utils.SimpleJSON;
+
+namespace library.heroSkillLevel {
+    public class HeroSkillLevel {
+        public readonly int Level;
+        public readonly int ExpCost;
+        public readonly int GoldCost;
+        public readonly int RequirementHeroLevel;
+
+        public HeroSkillLevel( JSONNode config ) {
+            Level = config["level"].AsInt;
+            ExpCost = config["expCost"].AsInt;
+            GoldCost = config["goldCost"].AsInt;
+            RequirementHeroLevel = config["requirementHeroLevel"].AsInt;
+        }
+    }
+}

@@ -1,0 +1,11 @@
+using system.localization;
+using library.item.libraryItem;
+using UnityEngine;
+
+namespace state.items {
+    
+public class SAchievement : SBaseItem<LibraryItemAchievement> {
+    public SAchievement(LibraryItemAchievement libItem) : base(libItem) {}
+}
+
+}

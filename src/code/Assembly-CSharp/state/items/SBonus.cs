@@ -1,0 +1,10 @@
+using system.localization;
+using library.item.libraryItem;
+using UnityEngine;
+
+namespace state.items {
+    
+public class SBonus : SBaseItem<LibraryItemBonus> {
+	public SBonus(LibraryItemBonus libItem) : base(libItem) {}
+}
+}

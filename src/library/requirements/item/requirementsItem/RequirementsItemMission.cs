@@ -1,0 +1,22 @@
+using library.requirements.sub;
+using utils.SimpleJSON;
+
+namespace library.requirements.item.requirementsItem
+{
+    public class RequirementsItemMission : RequirementsItem
+    {
+        public readonly int TypeId;
+        public readonly ReqAmount Completed;
+        
+        public RequirementsItemMission(JSONNode config) : base(config)
+        {
+            TypeId = config["typeId"].AsInt;
+            Completed = ReqAmount.FromJSON(config["completed"]);
+        }
+        
+        public override RequirementsItemType GetRequirementsItemType()
+        {
+            return RequirementsItemType.Mission;
+        }
+    }
+}

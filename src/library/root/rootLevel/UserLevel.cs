@@ -1,0 +1,21 @@
+using JetBrains.Annotations;
+using utils.SimpleJSON;
+
+namespace library.root.rootLevel {
+    [UsedImplicitly(ImplicitUseTargetFlags.WithMembers)]
+    public class UserLevel {
+        public readonly int Level;
+        public readonly int Experience;
+        public readonly int Stamina;
+        public readonly int Agility;
+        public readonly int Strength;
+
+        public UserLevel(JSONNode config) {
+            Level = config["level"].AsInt;
+            Experience = config["experience"].AsInt;
+            Stamina = config["stamina"].AsInt;
+            Agility = config["agility"].AsInt;
+            Strength = config["strength"].AsInt;
+        }
+    }
+}
