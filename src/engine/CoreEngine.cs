@@ -86,6 +86,7 @@ namespace coregame.engine
 			if (input == PlayerInput.Complete && _ctx.MissionManager.Status == MissionManager.CompleteStatus.CompletedMain) {
 				_ctx.DialogueManager.TriggerMissionComplete(_ctx);
 				_ctx.StatisticsManager.SetString("status", "victory");
+				_ctx.Then(_ctx.KinoManager.OnMissionEnd(_ctx));
 				_ctx.Then(_ctx.Renderer.CompleteMission(true, GetPlayerMoves()));
 				_ctx.Renderer.Log(_ctx.StatisticsManager.GetJson());
 				WaitPlayerInput();
@@ -161,12 +162,14 @@ namespace coregame.engine
 				_ctx.DialogueManager.TriggerMissionComplete(_ctx);
 				_ctx.StatisticsManager.SetString("status", "defeat");
 				_ctx.Renderer.Log(_ctx.StatisticsManager.GetJson());
+				_ctx.Then(_ctx.KinoManager.OnMissionEnd(_ctx));
 				_ctx.Then(_ctx.Renderer.CompleteMission(false, GetPlayerMoves()));
 			}
 			else if (_ctx.MissionManager.Status == MissionManager.CompleteStatus.CompletedAll) {
 				_ctx.DialogueManager.TriggerMissionComplete(_ctx);
 				_ctx.StatisticsManager.SetString("status", "victory");
 				_ctx.Renderer.Log(_ctx.StatisticsManager.GetJson());
+				_ctx.Then(_ctx.KinoManager.OnMissionEnd(_ctx));
 				_ctx.Then(_ctx.Renderer.CompleteMission(true, GetPlayerMoves()));
 			} else if (_ctx.MissionManager.Status == MissionManager.CompleteStatus.CompletedMain) {
 				_ctx.Renderer.AllowComplete();

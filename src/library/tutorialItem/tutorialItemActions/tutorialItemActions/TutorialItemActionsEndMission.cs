@@ -1,5 +1,4 @@
 using JetBrains.Annotations;
-using library.settings;
 using utils.SimpleJSON;
 
 namespace library.tutorialItem.tutorialItemActions.tutorialItemActions {

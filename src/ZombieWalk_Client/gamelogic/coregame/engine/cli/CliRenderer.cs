@@ -6,7 +6,6 @@ using coregame.engine.mapobject.impl;
 using coregame.engine.skill;
 using coregame.engine.support;
 using coregame.engine.tile;
-using coregame.system.misc;
 
 namespace coregame.cli
 {

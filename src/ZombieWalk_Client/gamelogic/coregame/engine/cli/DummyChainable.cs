@@ -1,4 +1,3 @@
-using coregame.system.misc;
 
 namespace coregame.cli
 {

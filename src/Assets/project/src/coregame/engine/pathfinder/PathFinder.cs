@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using coregame.engine.ctx;
 using coregame.engine.pathfinder.alg;
 using coregame.engine.tile;
-using coregame.model.tile;
 
 namespace coregame.engine.pathfinder
 {

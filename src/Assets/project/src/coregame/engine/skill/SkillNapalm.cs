@@ -4,7 +4,6 @@ using coregame.engine.effect;
 using coregame.engine.input;
 using coregame.engine.mapobject;
 using coregame.engine.mapobject.impl;
-using coregame.model.tile;
 using utils.lang;
 using utils.SimpleJSON;
 

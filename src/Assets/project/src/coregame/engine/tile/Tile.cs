@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using coregame.engine.ctx;
 using coregame.engine.mapobject;
 using coregame.model;
-using coregame.model.tile;
 using JetBrains.Annotations;
 using utils.SimpleJSON;
 

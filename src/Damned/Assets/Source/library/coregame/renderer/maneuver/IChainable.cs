@@ -1,6 +1,6 @@
 using coregame.renderer.maneuver.storage;
 
-namespace coregame.renderer.maneuver {
+namespace coregame {
     public interface IChainable {
         IChainable Fork(params IChainable[] others);
         IChainable Then(IChainable other);

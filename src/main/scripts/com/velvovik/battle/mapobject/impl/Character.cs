@@ -4,7 +4,6 @@ using System.Linq;
 using coregame.engine.boost;
 using coregame.engine.boost.impl;
 using coregame.engine.ctx;
-using coregame.engine.fight;
 using coregame.engine.support;
 using coregame.model;
 using utils.SimpleJSON;

@@ -1,6 +1,7 @@
 using System;
 using coregame.engine.action;
 using coregame.engine.action.impl;
+using coregame.engine.effect;
 using coregame.engine.ctx;
 using utils.SimpleJSON;
 using Action = coregame.engine.action.Action;

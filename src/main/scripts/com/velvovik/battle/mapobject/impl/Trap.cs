@@ -1,5 +1,6 @@
 using System;
 using coregame.engine.action;
+using coregame.engine.effect;
 using coregame.engine.ctx;
 using utils.SimpleJSON;
 using Action = coregame.engine.action.Action;

@@ -1,0 +1,7 @@
+namespace coregame.engine.dialogue.speaker
+{
+	public enum SpeakerType
+	{
+		Avatar, Fixed, TriggerOwner
+	}
+}

@@ -1,0 +1,7 @@
+namespace coregame.engine.effect
+{
+	public enum EffectType
+	{
+		Heal, Explosion
+	}
+}

@@ -1,0 +1,7 @@
+namespace coregame.engine.mission
+{
+	public enum MissionType
+	{
+		Take, Kill
+	}
+}

@@ -1,0 +1,7 @@
+namespace coregame.engine.skill
+{
+	public enum SkillType
+	{
+		None, Kidd, Heal, DetectMines, Napalm
+	}
+}

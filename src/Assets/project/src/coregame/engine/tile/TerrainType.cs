@@ -1,0 +1,7 @@
+namespace coregame.engine
+{
+	public enum TerrainType
+	{
+		Ground, Wall, OutOfMap
+	}
+}

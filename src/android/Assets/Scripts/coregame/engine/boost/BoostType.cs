@@ -1,0 +1,7 @@
+namespace coregame.engine.boost
+{
+	public enum BoostType
+	{
+		ExtraHp, ExtraArmor, ExtraDamage, ExtraCritPercent, ExtraAntiCritPercent, Fire, Stun
+	}
+}

@@ -1,0 +1,11 @@
+using System;
+
+namespace coregame.system.error
+{
+	public class GameException : Exception
+	{
+		public GameException(string message) : base(message)
+		{
+		}
+	}
+}

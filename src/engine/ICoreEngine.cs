@@ -1,0 +1,9 @@
+using coregame.engine.input;
+
+namespace coregame
+{
+	public interface ICoreEngine
+	{
+		void FeedPlayerInput(PlayerInput input);
+	}
+}

@@ -1,0 +1,7 @@
+namespace library.tutorialItem
+{
+	public enum TutorialItemType
+	{
+		FirstRun, InMission, AfterMission
+	}
+}

@@ -1,0 +1,7 @@
+namespace library.tutorialItem.tutorialItem.trigger
+{
+	public enum InMissionTriggerType
+	{
+		Start, End, Tile, Death
+	}
+}

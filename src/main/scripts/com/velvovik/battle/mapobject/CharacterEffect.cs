@@ -1,0 +1,7 @@
+namespace coregame.engine.mapobject
+{
+	public enum CharacterEffect
+	{
+		None, Stun, Ignite
+	}
+}

@@ -1,0 +1,12 @@
+namespace utils.lang
+{
+	public class Wrapper<T>
+	{
+		public T Value;
+
+		public Wrapper(T value)
+		{
+			Value = value;
+		}
+	}
+}
