@@ -31,9 +31,9 @@ namespace ui.x {
 			return new XTxt(text, width, height, TxtPreset.Accent, alignment);
 		}
 
-		public static XTxt AccentMultilineCenter(Prop<L> text, U height, U width) {
+		public static XTxt AccentMultilineCenter(Prop<L> text, U height = null, U width = null) {
 			var alignment = TextAlignmentOptions.Midline;
-			return new XTxt(text, width, height, TxtPreset.Accent, alignment);
+			return new XTxt(text, width ?? U.Parent, height ?? U.Default, TxtPreset.Accent, alignment);
 		}
 
 		public static XTxt AccentMultilineGeoAligned(Prop<L> text, U height, U width) {
@@ -65,19 +65,19 @@ namespace ui.x {
 			return new XTxt(text, U.Default, 28u, TxtPreset.Normal);
 		}
 
-		public static XTxt NormalMultiline(Prop<L> text, U width, U height) {
+		public static XTxt NormalMultiline(Prop<L> text, U width = null, U height = null) {
 			var alignment = TextAlignmentOptions.MidlineLeft;
-			return new XTxt(text, width, height, TxtPreset.Normal, alignment);
+			return new XTxt(text, width ?? U.Parent, height ?? U.Default, TxtPreset.Normal, alignment);
 		}
 
-		public static XTxt NormalMultilineEllipsis(Prop<L> text, U width, U height) {
+		public static XTxt NormalMultilineEllipsis(Prop<L> text, U width = null, U height = null) {
 			var alignment = TextAlignmentOptions.MidlineLeft;
-			return new XTxt(text, width, height, TxtPreset.Normal, alignment, Layout.Block, 0, 0, 1, true);
+			return new XTxt(text, width ?? U.Parent, height ?? U.Default, TxtPreset.Normal, alignment, Layout.Block, 0, 0, 1, true);
 		}
 
-		public static XTxt NormalMultilineCenter(Prop<L> text, U width, U height) {
+		public static XTxt NormalMultilineCenter(Prop<L> text, U width = null, U height = null) {
 			var alignment = TextAlignmentOptions.Midline;
-			return new XTxt(text, width, height, TxtPreset.Normal, alignment);
+			return new XTxt(text, width ?? U.Parent, height ?? U.Default, TxtPreset.Normal, alignment);
 		}
 
 		public static XTxt NormalLeft(Prop<L> text, U width = null) {
@@ -177,7 +177,7 @@ namespace ui.x {
 				z);
 		}
 
-		public static XTxt Preloader(Prop<L> text, int z) {
+		public static XTxt Preloader(Prop<L> text, int z = 1) {
 			return new XTxt(text, U.Default, 28u, TxtPreset.Preloader, TextAlignmentOptions.Capline, Layout.Block, 0, 0,
 				z);
 		}

@@ -1,8 +1,5 @@
 using System.Collections.Generic;
-using library.dataService;
 using library.requirements;
-using library.requirements.sub.reqBasic;
-using library.requirements.sub.reqFlag;
 using utils.SimpleJSON;
 
 namespace library.rewardFilter {

@@ -8,6 +8,10 @@ namespace utils.lang
 		public A First { get; set; }
 		public B Second { get; set; }
 
+		public Pair()
+		{
+		}
+
 		public Pair(A first, B second)
 		{
 			First = first;

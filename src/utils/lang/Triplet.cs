@@ -2,9 +2,13 @@ namespace utils.lang
 {
 	public class Triplet<A, B, C>
 	{
-		public readonly A First;
-		public readonly B Second;
-		public readonly C Third;
+		public A First { get; set; }
+		public B Second { get; set; }
+		public C Third { get; set; }
+
+		public Triplet()
+		{
+		}
 
 		public Triplet(A first, B second, C third)
 		{

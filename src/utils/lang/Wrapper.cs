@@ -4,6 +4,10 @@ namespace utils.lang
 	{
 		public T Value;
 
+		public Wrapper()
+		{
+		}
+
 		public Wrapper(T value)
 		{
 			Value = value;

@@ -84,7 +84,7 @@ namespace ui.managers {
             StatEvents.Show.Window("SkillInfo", new Dictionary<string, object> { { "skillId", skill.TypeId } });
         }
 
-        public static void Tooltip(L text, double targetY) {
+        public static void Tooltip(L text, double targetY = 0) {
             Push(new Tooltip(text, targetY));
             StatEvents.Show.Window("Tooltip", new Dictionary<string, object> { { "text", text.Translation } });
         }
@@ -94,7 +94,7 @@ namespace ui.managers {
             StatEvents.Show.Window("SkillRequiredResource", new Dictionary<string, object> { { "skillId", skill.TypeId }, { "reqId", missingResource.Item.TypeId } });
         }
 
-        public static void MissingForCollection(state.reject.RejectEntry missingResource, bool left) {
+        public static void MissingForCollection(state.reject.RejectEntry missingResource, bool left = false) {
             Push(InfoWindowUtils.ShowCollectionMissingResource(missingResource, left));
             StatEvents.Show.Window("MissingForCollection", new Dictionary<string, object> { { "missingId", missingResource.Item.TypeId }, { "left", left } });
         }

@@ -30,7 +30,7 @@ namespace ui.x.raw {
         ) : base(
             show, width, height, padL, padR, padT, padB,
             layout, anchor, x, y, scaleX, scaleY, angle,
-            opacity, z, alignment, nextId()
+            opacity, z, alignment, id ?? nextId()
         ) {
             _assetKey = assetKey;
             _mode = mode;

@@ -1,6 +1,5 @@
 using library.item.libraryItem;
 using state.assetkey;
-using state.export;
 using system.stat;
 using ui.x.prop;
 using utils;

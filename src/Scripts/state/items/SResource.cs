@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using library.item.libraryItem;
-using state.export;
 using state.reject;
 using state.wheretoget;
 using system.stat;

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using JetBrains.Annotations;
 using library.heroSkillLevel;
-using Boo.Lang.Runtime;
 using System.Linq;
 
 namespace state.skill
@@ -21,7 +20,7 @@ namespace state.skill
             }
             catch (Exception)
             {
-                throw new RuntimeException("Not found " + level);
+                throw new InvalidOperationException("Not found " + level);
             }
         }
 

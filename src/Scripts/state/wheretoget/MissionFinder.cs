@@ -9,7 +9,7 @@ namespace state.wheretoget
     public static class MissionFinder
     {
         [Pure]
-        public static List<SMission> FindRelevantMissions(int resTypeId, int count)
+        public static List<SMission> FindRelevantMissions(int resTypeId, int count = 3)
         {
             return GameState.ListAll<SMission>()
                 .Where(m => m.IsAvailable())

@@ -11,11 +11,9 @@ using state.items;
 using system.localization;
 using ui.layout.windows.journal;
 using ui.x.prop;
-using ui.x.texture;
 using UnityEngine;
 using utils;
 using utils.SimpleJSON;
-using utils.nullable;
 
 namespace state {
 public static class GameState {

@@ -2,30 +2,21 @@ using System;
 using System.Linq;
 using library.eventCondition;
 using library.eventCondition.eventCondition;
-using library.lg;
 using library.rangedReward;
-using library.stringId;
 using state;
 using state.items;
 using state.wheretoget;
 using ui.layout.resource;
-using ui.layout.support;
 using ui.layout.windows.basic;
-using ui.layout.windows.lego;
 
 using ui.managers;
-using ui.prefabs.components;
 using ui.q.lego;
 using ui.q.lego.@alias;
-using ui.q.lego.@base;
-using ui.q.lego.scrollList;
 using ui.q.lego.windows;
-using ui.q.support;
 using ui.q.types;
 using ui.rpc;
 using ui.x;
 using ui.x.raw;
-using ui.x.common;
 using ui.x.prop;
 using ui.x.support;
 using UnityEngine.Events;
@@ -65,10 +56,10 @@ namespace ui.layout.windows {
           X.HDiv(spacing: 18)[
             Frame.Small(quest.LibItem.AssetKey),
             Txt.AccentLeft(quest.Name()),
-            X.Btn(quest.Collapsed.Map(v => v ? "ui.btn.down" : "ui.btn.up"), quest.ToggleCollapsed, name: "[Btn]", ignoreLayout: true),
-            X.BtnFixed("ui.shade.white00", quest.ToggleCollapsed, null, U.Parent, U.Parent, overridingOrder: 1) // large invisible btn to capture clicks
+            X.BtnFixed(quest.Collapsed.Map(v => v ? "ui.btn.down" : "ui.btn.up"), quest.ToggleCollapsed, name: "[Btn]"),
+            X.BtnFixed("ui.shade.white00", quest.ToggleCollapsed, null, U.Parent, U.Parent, z: 1) // large invisible btn to capture clicks
           ],
-          X.VDiv(U.Parent, U.Content, spacing: 8, enabled: quest.Collapsed.Not())[
+          X.VDiv(U.Parent, U.Content, spacing: 8, show: quest.Collapsed.Not())[
             Txt.NormalMultiline(quest.Description()),
             X.HDiv(U.Parent, U.Content, spacing: 6)[
               X.ProgressBar(292, quest.Progress.Map(v => v/(double)quest.LibItem.RequiredAmount)),

@@ -24,7 +24,7 @@ namespace ui.x.raw
         private Prop<double> _naturalWidth;
         private Prop<double> _naturalHeight;
 
-        public XTxt(Prop<L> text, U width, U height, TextStyle style, TextAlignmentOptions textAlignment,
+        public XTxt(Prop<L> text, U width, U height, TextStyle style, TextAlignmentOptions textAlignment = TextAlignmentOptions.Capline,
             Layout layout = Layout.Block, double x = 0.0, double y = 0.0, int z = 1,
             bool ellipsis = false) :
             base(true, width, height, 0.0, 0.0, 0.0, 0.0, layout, Anchor.Middle, x, y, 1.0, 1.0, 0.0, 1.0, z,

@@ -9,7 +9,7 @@ namespace ui.x.support
         public readonly AniMode Mode;
         public readonly double Delay;
         
-        public AniConfig(double fps, AniMode mode, double delay)
+        public AniConfig(double fps, AniMode mode, double delay = 0.0)
         {
             Fps = fps;
             Mode = mode;

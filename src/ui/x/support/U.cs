@@ -1,5 +1,4 @@
 using System;
-using system.utils;
 using ui.resolution;
 
 
@@ -53,6 +52,10 @@ namespace ui.x.support
         public static U Parent = new U(0.0, 1);
         public static U Content = new U(0.0, 2);
         public static U Default = new U(0.0, 3);
+        public static U Z0 = new U(0.0);
+        public static U P40 = new U(40.0);
+        public static U P70 = new U(70.0);
+        public static U P200 = new U(200.0);
 
         public static U FromReal(double value)
         {

@@ -2,17 +2,10 @@ using System.Collections.Generic;
 using System.Linq;
 using library;
 using library.item.libraryItem;
-using library.resReqs.shared;
-using library.resReqs.shared.reqs;
-using server;
 using state;
 using state.assetkey;
 using state.checker;
-using state.effect;
-using state.g;
-using state.hero;
 using state.items;
-using state.journal;
 using state.reject;
 using state.wheretoget;
 using system.localization;
@@ -22,18 +15,13 @@ using ui.layout.windows.journal;
 using ui.managers;
 using ui.q.lego.alias;
 using ui.q.types;
-using ui.state;
 using ui.x;
 using ui.x.prop;
 using ui.x.raw;
 using ui.x.support;
 using UnityEngine.Events;
-using utils.itf;
 using utils.lang;
-using utils.@struct;
 using Area = ui.q.lego.alias.Area;
-using BuyHC = ui.q.ctrl.BuyHC;
-using Popup = ui.layout.windows.basic.Popup;
 
 
 namespace ui.layout.windows
@@ -43,7 +31,7 @@ namespace ui.layout.windows
         public static Popup MasteryOrLevelMissingResource(Item masteryOrLevel, RejectEntry missingResource)
         {
             return new SimplePopup(520, U.Content, masteryOrLevel.Name(), X.VDiv(
-                U.Parent, size: 1, space: 12, padding: Padding.A(12, 12, 12, 12)) [
+                U.Parent, spacing: 12, padding: Padding.A(12, 12, 12, 12)) [
                     MasteryOrLevelShortInfo(masteryOrLevel),
                     Txt.NormalMultiline(masteryOrLevel.Description()), ResRequiredRight(missingResource),
                     WhereToGet(missingResource)
@@ -54,7 +42,7 @@ namespace ui.layout.windows
         {
             return new SimplePopup(520, U.Content, skill.Name(),
                 X.VDiv(
-                    U.Parent, size: 1, space: 12, padding: Padding.A(12, 12, 12, 12)) [
+                    U.Parent, spacing: 12, padding: Padding.A(12, 12, 12, 12)) [
                         SkillGeneralInfo(skill), SkillStats(skill)
                     ]);
         }
@@ -63,7 +51,7 @@ namespace ui.layout.windows
         {
             return new SimplePopup(520, U.Content, skill.Name(),
                 X.VDiv(
-                    U.Parent, size: 1, space: 12, padding: Padding.A(12, 12, 12, 12)) [
+                    U.Parent, spacing: 12, padding: Padding.A(12, 12, 12, 12)) [
                         SkillGeneralInfo(skill), SkillStats(skill), ResRequiredRightTiny(missingResource),
                         WhereToGet(missingResource)
                     ]);
@@ -73,7 +61,7 @@ namespace ui.layout.windows
         {
             return new SimplePopup(520, U.Content, left ? missingResource.Item.Name() : L.Wnd.Required,
                 X.VDiv(
-                    U.Parent, size: 1, space: 12, padding: Padding.A(12, 12, 12, 12)) [
+                    U.Parent, spacing: 12, padding: Padding.A(12, 12, 12, 12)) [
                         left ? ResRequiredLeft(missingResource) : ResRequiredMiddle(missingResource),
                         WhereToGet(missingResource)
                     ]);
@@ -82,11 +70,11 @@ namespace ui.layout.windows
         private static XObj MasteryOrLevelShortInfo(Item masteryOrLevel)
         {
             return masteryOrLevel is STier
-                ? X.HDiv(space: 8, alignItems: Anchor.LeftMiddle) [
+                ? X.HDiv(spacing: 8, alignment: Anchor.LeftMiddle) [
                     X.Img(masteryOrLevel.AssetKey(AssetSize.Tiny)), Txt.Accent(L.Hero.Tier.Letter(masteryOrLevel.NumValue.Get())),
                     Txt.Accent(L.Hero.Tier.Name(masteryOrLevel.NumValue.Get()))
                 ]
-                : X.HDiv(space: 8, alignItems: Anchor.LeftMiddle) [
+                : X.HDiv(spacing: 8, alignment: Anchor.LeftMiddle) [
                     X.Img(masteryOrLevel.AssetKey(AssetSize.Tiny)), Txt.Accent(L.Wnd.Level.Full),
                     Txt.Accent((L) masteryOrLevel.NumValue.Get())
                 ];
@@ -94,7 +82,7 @@ namespace ui.layout.windows
 
         private static XObj SkillGeneralInfo(SSkill skill)
         {
-            return X.HDiv(space: 12) [
+            return X.HDiv(spacing: 12) [
                 X.Img("ui.frame.ability") [X.Img(skill.AssetKey(AssetSize.Normal))],
                 Txt.NormalMultiline(skill.Description())
             ];
@@ -118,14 +106,14 @@ namespace ui.layout.windows
                     nextLevel == null ? L.Wnd.Max : L.Skill.Param.Value(skill.TypeId, i + 1, nextLevel.Params[i])));
             }
 
-            return Area.Light(null) [X.VDiv(space: 8) [tripletList.Select(p =>
+            return Area.Light(null) [X.VDiv(spacing: 8) [tripletList.Select(p =>
                 X.HDiv(
-                        alignItems: Anchor.Middle) [Txt.AccentLeft(p.First, 150), Txt.AccentCenter(p.Second), X.Img("ui.marker.next"), Txt.AccentCenter(p.Third)]).ToArray()]];
+                        alignment: Anchor.Middle) [Txt.AccentLeft(p.First, 150), Txt.AccentCenter(p.Second), X.Img("ui.marker.next"), Txt.AccentCenter(p.Third)]).ToArray()]];
         }
 
         private static XObj ResRequiredRight(RejectEntry amount)
         {
-            return X.HDiv(space: 8, alignItems: Anchor.Middle) [
+            return X.HDiv(spacing: 8, alignment: Anchor.Middle) [
                 Txt.Accent(L.Wnd.Required), Txt.AccentCenter(amount.Item.Name()),
                 Frame.SmallWithTooltip(amount.Item), Txt.Accent((L) amount.Needed.GetSingleValue())
             ];
@@ -133,7 +121,7 @@ namespace ui.layout.windows
 
         private static XObj ResRequiredRightTiny(RejectEntry amount)
         {
-            return X.HDiv(space: 8, alignItems: Anchor.Middle) [
+            return X.HDiv(spacing: 8, alignment: Anchor.Middle) [
                 Txt.Accent(L.Wnd.Required),
                 Txt.AccentCenter(amount.Item.Name()), X.Img(amount.Item.AssetKey(AssetSize.Tiny)),
                 Txt.Accent((L) amount.Needed.GetSingleValue())
@@ -142,14 +130,14 @@ namespace ui.layout.windows
 
         private static XObj ResRequiredLeft(RejectEntry amount)
         {
-            return X.HDiv(space: 8, alignItems: Anchor.LeftMiddle) [
+            return X.HDiv(spacing: 8, alignment: Anchor.LeftMiddle) [
                 Frame.SmallWithSlash(amount.Item, amount.Needed.GetSingleValue())
             ];
         }
 
         private static XObj ResRequiredMiddle(RejectEntry amount)
         {
-            return X.HDiv(space: 8, alignItems: Anchor.Middle) [
+            return X.HDiv(spacing: 8, alignment: Anchor.Middle) [
                 Frame.SmallWithSlash(amount.Item, amount.Needed.GetSingleValue())
             ];
         }
@@ -172,21 +160,21 @@ namespace ui.layout.windows
 
         private static XObj GetInMission(InMission locations)
         {
-            return X.VDiv(space: 12, size: 1) [
+            return X.VDiv(spacing: 12) [
                     Txt.AccentLeft(L.Wnd.Howtoget0),
-                    X.VDiv(space: 12, size: 1) [
+                    X.VDiv(spacing: 12) [
                         locations.Missions.Select(mission => X.ImgSliced("ui.area.light",
-                            alignItems: Anchor.Middle) [
-                            X.HDiv(alignItems: Anchor.Middle) [
-                                X.VDiv(size: 1) [
+                            alignment: Anchor.Middle) [
+                            X.HDiv(alignment: Anchor.Middle) [
+                                X.VDiv() [
                                         Txt.AccentLeft(
                                             GameState.OfTypeId(mission.LibItem.StageId).Name()),
-                                        X.HDiv(alignItems: Anchor.Middle) [
+                                        X.HDiv(alignment: Anchor.Middle) [
                                             Txt.Accent(L.Fixed("- ")),
                                             Txt.AccentLeft(GameState.OfTypeId(mission.TypeId).Name())
                                         ]
                                     ],
-                                X.Div(alignItems: Anchor.Middle) [
+                                X.Div(alignment: Anchor.Middle) [
                                     Btn.WhereToGet(L.Btn.Getres.Mission,
                                         mission.IsAvailable(), delegate
                                         {
@@ -201,20 +189,20 @@ namespace ui.layout.windows
 
         private static XObj GetInCollection(InCollection locations)
         {
-            return X.VDiv(space: 12, size: 1) [
+            return X.VDiv(spacing: 12) [
                     Txt.AccentLeft(L.Wnd.Howtoget0),
-                    X.VDiv(space: 12, size: 1) [
+                    X.VDiv(spacing: 12) [
                         Area.Light() [
-                            X.HDiv(alignItems: Anchor.Middle) [
-                                X.VDiv(size: 1) [
+                            X.HDiv(alignment: Anchor.Middle) [
+                                X.VDiv() [
                                         Txt.AccentLeft(locations.Collection.Name()),
-                                        X.HDiv(alignItems: Anchor.Middle) [
+                                        X.HDiv(alignment: Anchor.Middle) [
                                             Txt.Accent(L.Fixed("- ")),
                                             Txt.Accent(L.Wnd.Level.Full),
                                             Txt.AccentLeft((L) locations.RequiredLevel)
                                         ]
                                     ],
-                                X.Div(alignItems: Anchor.Middle) [
+                                X.Div(alignment: Anchor.Middle) [
                                     Btn.AlwaysGreen(L.Btn.Getres.Collection, delegate
                                     {
                                         MWindow.Collection(locations.Collection);
@@ -228,7 +216,7 @@ namespace ui.layout.windows
 
         private static XObj GetNowhere()
         {
-            return X.ImgSliced("ui.area.light", null, U.Parent, 84, alignItems: Anchor.Middle) [
+            return X.ImgSliced("ui.area.light", null, U.Parent, 84, alignment: Anchor.Middle) [
                 Txt.AccentLeft(L.OfTextUntranslated("Nowhere"))
             ];
         }

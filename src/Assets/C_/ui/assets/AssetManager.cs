@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using ui.resolution;
-using ui.resolution.Ui;
 using UnityEngine;
 using utils.lang;
 using utils.SimpleJSON;
@@ -48,7 +47,7 @@ namespace ui.assets {
             if (_localPacks.Contains("splash"))
                 yield return null;
 
-            var ext = Resolution.CurrentResolution() == ResolutionList.Xhd ? "xhd" : (Resolution.CurrentResolution() == ResolutionList.Xxhd ? "xxhd" : "xxxhd");
+            var ext = Ui.Resolution.CurrentResolution() == ResolutionList.Xhd ? "xhd" : (Ui.Resolution.CurrentResolution() == ResolutionList.Xxhd ? "xxhd" : "xxxhd");
 
             var jsonAtlas = Resources.Load<TextAsset>("atlas/" + ext + "/splash");
             var texture = Resources.Load<Texture2D>("atlas/" + ext + "/splash_texture");

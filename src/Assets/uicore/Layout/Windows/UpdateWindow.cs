@@ -11,7 +11,7 @@ namespace ui.layout.windows {
         public UpdateWindow() : base(true) { }
 
         protected override XObj ContentPane() {
-            return X.VDiv(U.Parent, U.Parent, mw: 8, ph: 8, pv: 8, cSp: 16, gSp: 8)[
+            return X.VDiv(U.Parent, U.Parent, null, 8, 8, 8, 8, 16)[
                 Txt.NormalMultiline(L.Fixed("Update required.")),
                 Btn.AlwaysGreen(L.Btn.Continue, () => { Application.OpenURL("https://play.google.com/store/apps/details?id=com.example.game"); },
                     200)

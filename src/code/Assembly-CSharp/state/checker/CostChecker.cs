@@ -11,7 +11,7 @@ namespace state.checker {
 public static class CostChecker {
 
 
-    public static List<Prop<RejectEntry>> AsProp(List<CostItem> items) {
+    public static List<Prop<RejectEntry>> AsProp(this List<CostItem> items) {
         return items
             .Select(item => CheckCost<Prop<RejectEntry>>(item, true))
             .Where(item => item != null)

@@ -13,7 +13,7 @@ namespace state.checker {
 
 public static partial class ReqChecker {
 
-    public static List<Prop<RejectEntry>> CreatePropChecker(Requirements requirements) {
+    public static List<Prop<RejectEntry>> CreatePropChecker(this Requirements requirements) {
         return requirements.Items
             .Select(item => CheckAny<Prop<RejectEntry>>(item, true))
             .Where(item => item != null)

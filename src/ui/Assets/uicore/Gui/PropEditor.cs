@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq.Expressions;
 using system.localization;
-using ui.q.binding;
-using ui.q.lego.raw;
 using ui.x;
 using ui.x.prop;
 using ui.x.raw;

@@ -3,10 +3,8 @@ using System.Collections.Generic;
 using System.Linq;
 using library.root.rootJournal;
 using state.checker;
-using state.g;
 using ui.x.prop;
 using utils.lang;
-using utils.serialize;
 
 namespace ui.layout.windows.journal
 {

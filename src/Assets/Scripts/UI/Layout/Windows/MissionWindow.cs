@@ -162,12 +162,12 @@ namespace ui.layout.windows {
 
 		protected override void OnBack() {
 			MHeader.Default();
-			MFooter.Navigation(MMain.InVillage ? NavigationKind.Village : NavigationKind.Preview);
+			MFooter.Navigation(MMain.InVillage ? NavigationKind.InVillage : NavigationKind.InMap);
 		}
 
 		protected override void OnClose() {
 			MHeader.Default();
-			MFooter.Navigation(MMain.InVillage ? NavigationKind.Village : NavigationKind.Preview);
+			MFooter.Navigation(MMain.InVillage ? NavigationKind.InVillage : NavigationKind.InMap);
 		}
 	}
 }

@@ -1,6 +1,3 @@
-using library.builder;
-using model;
-using model.logs;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.Purchasing;
@@ -8,24 +5,18 @@ using ui.layout.resource;
 using ui.layout.windows.basic;
 using ui.x;
 using ui.managers;
-using ui.m.windows.quests;
 using ui.q.lego;
 using ui.q.lego.@alias;
 using ui.q.lego.windows;
-using ui.window.piece;
 using UnityEngine.UI;
-using ui.q.lego.energy;
 using ui.q.types;
 using ui.x.prop;
 using ui.x.raw;
-using XDiv = ui.x.raw.XDiv;
 using XImg = ui.x.raw.XImg;
 using XObj = ui.x.raw.XObj;
 using system;
 using system.localization;
 using ui.x.support;
-using Str = ui.q.lego.Str;
-using state.shop;
 
 namespace ui.layout.windows.lawka
 {

@@ -1,16 +1,11 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
-using library.factory;
 using library.item.libraryItem;
 using state;
-using state.billing;
-using state.item.common;
 using state.items;
-using state.shop;
 using system;
 using system.localization;
-using ui.controllers;
 using ui.layout.resource;
 using ui.layout.windows.basic;
 using ui.q.lego;
@@ -19,11 +14,9 @@ using ui.q.types;
 using ui.x;
 using ui.x.prop;
 using ui.x.raw;
-using ui.x.state;
 using ui.x.support;
 using UnityEngine;
 using UnityEngine.Purchasing;
-using Debug = ui.x.support.Debug;
 
 namespace ui.layout.windows.lawka
 {

@@ -1,6 +1,3 @@
-using library.builder;
-using model;
-using model.logs;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.Purchasing;
@@ -8,17 +5,13 @@ using ui.layout.resource;
 using ui.layout.windows.basic;
 using ui.x;
 using ui.managers;
-using ui.m.windows.quests;
 using ui.q.lego;
 using ui.q.lego.@alias;
 using ui.q.lego.windows;
-using ui.window.piece;
 using UnityEngine.UI;
-using ui.q.lego.energy;
 using ui.q.types;
 using ui.x.prop;
 using ui.x.raw;
-using XDiv = ui.x.raw.XDiv;
 using XImg = ui.x.raw.XImg;
 using XObj = ui.x.raw.XObj;
 using system;
@@ -27,8 +20,6 @@ using state;
 using state.items;
 using system.localization;
 using ui.x.support;
-using Str = ui.q.lego.Str;
-using state.shop;
 
 namespace ui.layout.windows.lawka
 {
@@ -48,7 +39,7 @@ namespace ui.layout.windows.lawka
         {
             Item item = GameState.OfTypeId(_typeId);
             return X.VDiv(U.Parent, null, null, 12, 12, 12, 12, 0, Anchor.Middle, 1, 1, 1, null)[
-                Txt.Accent(L.Wns.Lawka.Purchased),
+                Txt.Accent(L.Wnd.Lawka.Purchased),
                 WinBlock.Spacer(8),
                 Area.Light(U.Parent, U.Content, null)[
                     X.HDiv(U.Parent, null, null, 0, 0, 0, 0, 12, Anchor.Middle, 1, null)[

@@ -56,7 +56,7 @@ namespace coregame.renderer.state {
                         _boost = C.ImgAnchored("coregame.attribute.stun", Anchor.LeftTop, 800);
                     }
 
-                    if (effect == CharacterEffect.Fire) {
+                    if (effect == CharacterEffect.Ignite) {
                         _boost = C.ImgAnchored("coregame.attribute.burn", Anchor.LeftTop, 800);
                     }
                 }

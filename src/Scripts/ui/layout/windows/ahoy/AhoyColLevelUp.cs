@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
-using system.fb.Share;
+using static system.fb.Share;
 using system.localization;
 using state.items;
 using ui.x;

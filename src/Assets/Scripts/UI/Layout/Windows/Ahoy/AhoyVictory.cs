@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
-using api.R;
+using static api.R;
 using state;
 using state.utils;
 using system.fb;
@@ -70,7 +70,7 @@ namespace ui.layout.windows.ahoy {
             X.HDiv(null, null, null, 0, 0, 0, 0, 12)[
               Btn.AlwaysGreen(
                 title: L.Btn.Ok,
-                activator: () => {
+                handler: () => {
                   MWindow.PopAll();
                   MMain.StageMap();
                   MHeader.Default();
@@ -80,12 +80,12 @@ namespace ui.layout.windows.ahoy {
                     MWindow.PlayerLevelUp();
                   }
                 },
-                buttonWidth: 168
+                width: 168
               ),
               Btn.AlwaysBlue(
                 title: L.Btn.Share,
-                activator: () => { Share.Posting.MissionWin(GetType().Name); },
-                buttonWidth: 168
+                handler: () => { Share.Posting.MissionWin(GetType().Name); },
+                width: 168
               )
             ]
           ]

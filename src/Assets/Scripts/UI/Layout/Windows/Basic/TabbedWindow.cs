@@ -95,7 +95,7 @@ namespace ui.layout.windows.basic {
         X.DivFixed(0, 0, null, Anchor.MiddleBottom, 0, 12)[
           X.ImgTiledFixed("ui.wnd.stitch", null, U.Default, Width() - 52, Anchor.Middle, 0, 0, 90)
         ],
-        X.VDiv(w: U.Parent, h: U.Parent)[
+        X.VDiv(width: U.Parent, height: U.Parent)[
           X.HDiv(U.Parent, 60, null, 0, 0, 0, 6, 0, Anchor.Middle, 1, "header")[
             X.BtnFixed(
               "ui.btn.back",
@@ -144,8 +144,7 @@ namespace ui.layout.windows.basic {
             Txt.Tab(title),
             X.ImgFixed(
               id: "ui.wnd.tab.anchor",
-              anchor: Anchor.Middle,
-              pivot: Anchor.MiddleBottom
+              anchor: Anchor.Middle
             )
           ],
           X.Div(

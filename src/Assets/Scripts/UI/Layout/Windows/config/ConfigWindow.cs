@@ -1,6 +1,5 @@
 using api;
 using library.root;
-using library.settings.basic;
 using ui.layout.windows.basic;
 using ui.managers;
 using ui.q.lego.@alias;

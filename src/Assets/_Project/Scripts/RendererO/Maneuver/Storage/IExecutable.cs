@@ -6,4 +6,8 @@ namespace coregame.renderer.maneuver.storage {
     public interface IManeuverStorage {
         void Add(IExecutable child);
     }
+
+    public interface ICompletable {
+        void Complete();
+    }
 }

@@ -44,7 +44,7 @@ namespace ui.layout.windows {
       }
 
       return X.VDiv(U.Parent, U.Parent, null, 12, 12, 12, 12, 0, Anchor.Middle, 1, 1)
-          ._(X.Div(U.Parent, 56, anchor: Anchor.Middle)
+          ._(X.Div(U.Parent, 56, alignment: Anchor.Middle)
             ._(Txt.AccentMultilineCenter(food.NumValue.Map(v => L.Wnd.Food.Count(v, food.Capacity))))
           )
           ._(WinBlock.Spacer(8))
@@ -60,7 +60,7 @@ namespace ui.layout.windows {
           ._(WinBlock.Spacer(8))
           ._(list)
           ._(WinBlock.Spacer(8))
-          ._(X.HDiv(U.Content, anchor: Anchor.Middle)
+          ._(X.HDiv(U.Content, alignment: Anchor.Middle)
             ._(Txt.Accent(L.Wnd.Food.Resources))
             ._(WinBlock.Spacer(12))._(X.Img("res.gem.tiny"))._(WinBlock.Spacer(4))
             ._(Txt.Accent(ruby.ValueFormatted)))

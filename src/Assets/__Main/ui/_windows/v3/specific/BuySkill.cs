@@ -73,7 +73,7 @@ namespace ui.layout.windows {
               }, null, ruby, costx10, 220)))
       )
       ._(WinBlock.Spacer(8))
-      ._(X.HDiv(U.Content, anchor: Anchor.Middle)
+      ._(X.HDiv(U.Content, alignment: Anchor.Middle)
           ._(Txt.Accent(L.Wnd.Inbattle.Resources))
           ._(WinBlock.Spacer(12))._(X.Img("res.gem.tiny"))._(WinBlock.Spacer(4))
           ._(Txt.Accent(ruby.ValueFormatted)))

@@ -53,7 +53,7 @@ namespace ui.layout.windows {
           ._(WinBlock.Spacer(12))
           ._(Btn.Green(L.Btn.Improve, _collection.LevelInfo.IsMaxLevel.Not(), () => {
             TabIndex = 1;
-          }, 160, flag: "col_tab_upgrade"))
+          }, 160, tag: "col_tab_upgrade"))
       ;
     }
 
@@ -70,7 +70,7 @@ namespace ui.layout.windows {
         ._(BonusesAfterUpgrade())
         ._(X.VDiv(U.Parent, 166, null, 0, 0, 8, 0, 12)
           ._(Txt.Accent(L.Wnd.Collection.Upgrade.Requires))
-          ._(X.ImgSliced("ui.area.light", null, U.Parent, 118, anchor: Anchor.Middle)
+          ._(X.ImgSliced("ui.area.light", null, U.Parent, 118, alignment: Anchor.Middle)
               ._(X.HDiv(U.Content, null, null, 0, 0, 0, 0, 32)
                   ._(rejectsCost.Repeat(costEntry => X.VDiv(64)
                       ._(X.Btn("ui.frame.small2", () => MWindow.MissingForCollection(costEntry, true))
@@ -87,7 +87,7 @@ namespace ui.layout.windows {
               TabIndex = 0;
             }
           });
-        }, () => MWindow.MissingForCollection(_collection.LevelInfo.NextLevelMainReject.Get()), GameState.OfTypeId(3), goldCost, 260, flag: "col_btn_upgrade"))
+        }, () => MWindow.MissingForCollection(_collection.LevelInfo.NextLevelMainReject.Get()), GameState.OfTypeId(3), goldCost, 260, tag: "col_btn_upgrade"))
       ;
     }
 

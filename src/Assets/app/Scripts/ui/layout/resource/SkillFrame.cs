@@ -11,7 +11,7 @@ namespace ui.layout.resource
 {
     public static class SkillFrame
     {
-        public static x.raw.XObj Normal(SSkill skill, UnityAction handler=null) =>
+        public static x.raw.XObj Normal(SSkill skill = null, UnityAction handler=null) =>
             skill == null
                 ? X.Img("ui.frame.ability", null, 2)[
                     X.Img("res.skill.cap.normal"),

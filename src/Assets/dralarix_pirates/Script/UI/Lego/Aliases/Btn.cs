@@ -87,14 +87,14 @@ namespace ui.q.lego.alias
         {
             return X.Div()[
                 X.BtnSliced("splash.btn.green", handler, enabled, width: width).Tag(tag)[
-                    X.HDiv(U.Parent, padX: 8)[
+                    X.HDiv(U.Parent, spacing: 8)[
                         Txt.BtnGreen(title),
                         X.Img(cost.AssetKey(AssetSize.Tiny)),
                         Txt.BtnGreen(required.CastToT())
                     ]
                 ],
                 X.BtnSliced("ui.btn.dark", disabledHandler, enabled.Not(), width: width)[
-                    X.HDiv(U.Parent, padX: 8)[
+                    X.HDiv(U.Parent, spacing: 8)[
                         Txt.BtnDisabled(title),
                         X.Img(cost.AssetKey(AssetSize.Tiny)),
                         Txt.BtnDisabled(required.CastToT())

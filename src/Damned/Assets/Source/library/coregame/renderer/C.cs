@@ -42,12 +42,12 @@ namespace coregame.renderer {
             );
         }
 
-        public static XTxt AttrText(Prop<system.localization.L> text, int zIndex) {
+        public static XTxt AttrText(Prop<global::system.localization.L> text, int zIndex) {
             return Txt.CoreAttr(text, zIndex);
         }
 
         public static XTxt TypeIdText(string text, int zIndex) {
-            return Txt.CoreDamage(system.localization.L.OfTextUntranslated(text), 0, 0, zIndex);
+            return Txt.CoreDamage(global::system.localization.L.OfTextUntranslated(text), 0, 0, zIndex);
         }
 
         public static XObj Ani(string assetKey, double fps, double tileX, double tileY) {
@@ -56,7 +56,7 @@ namespace coregame.renderer {
                 new AniConfig(fps, AniMode.SingleLoop), 
                 Anchor.Middle, 
                 tileX * Conf.TileSize, tileY * Conf.TileSize, 
-                zIndex: 1400
+                z: 1400
             );
         }
     }

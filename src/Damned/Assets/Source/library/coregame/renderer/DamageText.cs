@@ -13,10 +13,10 @@ namespace coregame.renderer {
         public static IChainable Damage(XObj parent, Damage damage, Tile tile) {
             if (damage.IsDodge) {
                 var text = Txt.CoreDodge(
-                    system.localization.L.Coregame.Dodge, 
+                    global::system.localization.L.Coregame.Dodge, 
                     tile.X * Conf.TileSize, 
                     tile.Y * Conf.TileSize, 
-                    zIndex: 1401
+                    z: 1401
                 );
                 return M.Create(parent, text)
                     .Fork(M.Fade(text, 0, Duration, Easing.Squared))
@@ -24,15 +24,15 @@ namespace coregame.renderer {
                 ;
             }            
             var caption = damage.IsCrit ? 
-                Txt.CoreCritDamage((system.localization.L) damage.Value, 
+                Txt.CoreCritDamage((global::system.localization.L) damage.Value, 
                     tile.X * Conf.TileSize, 
                     tile.Y * Conf.TileSize - Dy, 
-                    zIndex: 1401
+                    z: 1401
                 ) : 
-                Txt.CoreDamage((system.localization.L) damage.Value, 
+                Txt.CoreDamage((global::system.localization.L) damage.Value, 
                     tile.X * Conf.TileSize, 
                     tile.Y * Conf.TileSize - Dy, 
-                    zIndex: 1401
+                    z: 1401
                 )
             ;
             return M.Create(parent, caption)
@@ -42,7 +42,7 @@ namespace coregame.renderer {
         }
 
         public static IChainable Heal(XObj parent, int value, Tile tile) {
-            var caption = Txt.CoreHealth((system.localization.L) value, tile.X * Conf.TileSize, tile.Y * Conf.TileSize - Dy, zIndex: 1401);
+            var caption = Txt.CoreHealth((global::system.localization.L) value, tile.X * Conf.TileSize, tile.Y * Conf.TileSize - Dy, z: 1401);
             return M.Create(parent, caption)
                 .Fork(M.Fade(caption, 0, Duration))
                 .Fork(M.Move(caption, tile.X * Conf.TileSize, tile.Y * Conf.TileSize - 100 - Dy, Duration).Then(M.Destroy(caption)))

@@ -10,7 +10,7 @@ namespace ui.q.lego.windows
     {
         public static XObj Horizontal(double padX = 0, Anchor alignment = Anchor.Middle)
         {
-            return X.HDiv(width: U.Parent, padX: padX, alignment: alignment);
+            return X.HDiv(width: U.Parent, spacing: padX, alignment: alignment);
         }
 
         public static XObj Spacer(double value)

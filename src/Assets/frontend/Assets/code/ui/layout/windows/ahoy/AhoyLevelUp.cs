@@ -22,9 +22,9 @@ namespace ui.layout.windows.ahoy
 
         protected override SysL Title() => SysL.Wnd.Title.Ahoy.Hero.Levelup;
 
-        protected override XObj TapeValue() => X.HDiv(parent: U.Content,
-                gapX: 8,
-                anchor: Anchor.Middle)
+        protected override XObj TapeValue() => X.HDiv(width: U.Content,
+                spacing: 8,
+                alignment: Anchor.Middle)
             .NestedInMulti(Txt.AhoyYellow(SysL.Wnd.Level.Full),
                 Txt.AhoyYellow(_hero.Level.NumValue.CastToT()));
 

@@ -22,9 +22,9 @@ namespace ui.layout.windows.ahoy
         
         protected override SysL Title() => SysL.Wnd.Title.Ahoy.Masteryup;
 
-        protected override XObj TapeValue() => X.HDiv(parent: U.Content,
-            gapX: 8,
-            anchor: Anchor.Middle)
+        protected override XObj TapeValue() => X.HDiv(width: U.Content,
+            spacing: 8,
+            alignment: Anchor.Middle)
         .NestedInMulti(X.Img("res.mastery.tiny"),
             Txt.AhoyYellow(_hero.Tier.NumValue.Map(SysL.Hero.Tier.Letter)),
             Txt.AhoyYellow(_hero.Tier.NumValue.Map(SysL.Hero.Tier.Name)));

@@ -24,15 +24,15 @@ namespace ui.layout.windows.ahoy
         protected override SysL Title() => SysL.Wnd.Title.Ahoy.Newpirate;
         
 
-        protected override XObj TapeValue() => X.HDiv(parent: U.Content, gapX: 8, anchor: Anchor.Middle)
+        protected override XObj TapeValue() => X.HDiv(width: U.Content, spacing: 8, alignment: Anchor.Middle)
             .NestedInMulti(Txt.AhoyYellow(_hero.Name()));
         
         protected override XObj AhoyContent()
-                        => X.VDiv(parent: U.Parent, padX: 12, padY: 12, padH: 12, anchor: Anchor.Middle).NestedInMulti
+                        => X.VDiv(width: U.Parent, padL: 12, padR: 12, padB: 12, alignment: Anchor.Middle).NestedInMulti
             (X.Img("ui.frame.metal").NestedInMulti(X.Img(_hero.AssetKey(state.assetkey.AssetSize.Normal))),
                 Txt.AhoyAccent(SysL.Wnd.Ahoy.Capabilities),
-                ui.q.lego.alias.Area.Dark().NestedInMulti(X.HDiv(parent: U.Parent, gapX: 12, anchor: Anchor.Middle).NestedInMulti(_hero.Skills.Select(ui.layout.resource.SkillFrame.Small).ToArray())),
-                X.HDiv(anchor: Anchor.Middle).NestedInMulti(
+                ui.q.lego.alias.Area.Dark().NestedInMulti(X.HDiv(width: U.Parent, spacing: 12, alignment: Anchor.Middle).NestedInMulti(_hero.Skills.Select(ui.layout.resource.SkillFrame.Small).ToArray())),
+                X.HDiv(alignment: Anchor.Middle).NestedInMulti(
                     ui.q.lego.alias.Btn.AlwaysGreen(SysL.Btn.Ok, MWindow.Pop, 168), 
                     ui.q.lego.alias.Btn.AlwaysBlue(SysL.Btn.Share, () => system.fb.Share.CommonShare(GetType().Name), 168)));
 

@@ -16,9 +16,9 @@ namespace ui.layout.windows.ahoy
         protected override XObj TapeValue()
         {
             var team = state.GameState.OfTypeId<state.items.SResource>(6);
-            return X.HDiv(parent: U.Content,
-                    gapX: 8,
-                    anchor: ui.q.types.Anchor.Middle)
+            return X.HDiv(width: U.Content,
+                    spacing: 8,
+                    alignment: ui.q.types.Anchor.Middle)
                 .NestedInMulti(
                     Txt.AhoyYellow(L.Wnd.Level.Full),
                     X.Img(team.AssetKey(state.assetkey.AssetSize.Tiny)),
@@ -32,16 +32,16 @@ namespace ui.layout.windows.ahoy
                     (state.GameState.OfTypeId<state.items.SBonus>((b.First)), b.Second))
                 .Where(b => b.First.LibItem.TypeId != 43 && b.First.LibItem.TypeId != 42);
 
-            return X.VDiv(parent: U.Parent, padX: 12, padY: 12, padH: 12, anchor: ui.q.types.Anchor.Middle)
+            return X.VDiv(width: U.Parent, padL: 12, padR: 12, padB: 12, alignment: ui.q.types.Anchor.Middle)
                 .NestedInMulti(
                     Txt.AhoyAccent(L.Wnd.Ahoy.Playerlevel),
                     ui.q.lego.alias.Area.Dark(284).NestedInMulti(
-                        X.ScrollBox(parent: U.Parent, content: U.Parent, anchor: ui.q.types.Anchor.MiddleTop)
+                        X.ScrollBox(width: U.Parent, height: U.Parent, alignment: ui.q.types.Anchor.MiddleTop)
                             .NestedInMulti(
-                                X.VDiv(parent: U.Parent, anchor: ui.q.types.Anchor.Middle)
+                                X.VDiv(width: U.Parent, alignment: ui.q.types.Anchor.Middle)
                                     .NestedInMulti(
                                         bonuses
-                                            .Select(el => X.HDiv(parent: U.Parent, gapX: 0, anchor: ui.q.types.Anchor.Middle)
+                                            .Select(el => X.HDiv(width: U.Parent, spacing: 0, alignment: ui.q.types.Anchor.Middle)
                                                 .NestedInMulti(layout.resource.Frame.SmallWithTooltip(el.First),
                                                     ui.q.lego.windows.WinBlock.Spacer(12),
                                                     Txt.AhoyAccent(L.Item.Name(el.First.TypeId)),
@@ -49,7 +49,7 @@ namespace ui.layout.windows.ahoy
                                                     Txt.AhoyAccent(L.Item.Bonus.Value(el.First.TypeId, el.Second)))).ToArray()
                                     ))
                     ),
-                    X.HDiv(anchor: ui.q.types.Anchor.Middle).NestedInMulti(
+                    X.HDiv(alignment: ui.q.types.Anchor.Middle).NestedInMulti(
                         ui.q.lego.alias.Btn.AlwaysGreen(L.Btn.Ok, ui.managers.MWindow.Pop, 168),
                         ui.q.lego.alias.Btn.AlwaysBlue(L.Btn.Share, () => system.fb.Share.Posting.TeamLevel(GetType().Name), 168))
                     );

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using library.item.libraryItem.quest;
 using library.rangedReward;
 using ui.q.types;
 using ui.x;
@@ -28,12 +27,12 @@ namespace ui.layout.windows.ahoy
         protected override L Title() => L.Wnd.Title.Ahoy.Quest;
         
         
-        protected override XObj TapeValue() => X.HDiv(parent: U.Content, gapX: 8, anchor: Anchor.Middle)
+        protected override XObj TapeValue() => X.HDiv(width: U.Content, spacing: 8, alignment: Anchor.Middle)
             .NestedInMulti(Txt.AhoyYellow(L.Wnd.Ahoy.Quest.Reward));
 
         protected override List<Triplet<SI.Item, L, L>> NowAvailable()
         {
-            LibQuest libQuest = _quest.LibItem;
+            library.item.libraryItem.LibraryItemQuest libQuest = _quest.LibItem;
             return libQuest.Rewards.Select(r => new Triplet<SI.Item, L, L>
                 {
                     First = state.GameState.OfTypeId(r.TypeId),

@@ -1,3 +1,5 @@
+using coregame.renderer.maneuver.storage;
+
 namespace coregame.renderer.maneuver.raw {
     public class CompleteableManeuver : Maneuver, ICompletable  {
         bool _done;

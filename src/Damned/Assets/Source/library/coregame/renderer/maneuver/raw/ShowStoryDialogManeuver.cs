@@ -39,7 +39,7 @@ namespace coregame.renderer.maneuver.raw {
                         X.Img("ui.frame.metal",null,1)[new XObj[] { X.Img(_npcAssetKey,null,1) }],
                         X.BtnSliced("ui.area.bubble", SkipHandler, null, null, U.Parent, U.Content, 0,0,0,0, Anchor.Middle, 1,1,1)[new XObj[] {
                            X.VDiv(U.Parent, null,null, 24,12,12,12,12, Anchor.Middle, 1,1)[new XObj[] {
-                               Txt.AccentMultiline(system.localization.L.OfKey(_textKey), U.Default, U.Parent),
+                               Txt.AccentMultiline(global::system.localization.L.OfKey(_textKey), U.Default, U.Parent),
                                X.Img("ui.marker.continue",null,1)
                            }]
                         }]
@@ -57,7 +57,7 @@ namespace coregame.renderer.maneuver.raw {
                     )[new XObj[] {
                         X.BtnSliced("ui.area.bubble", SkipHandler, null, null, U.Parent, U.Content, 0,0,0,0, Anchor.Middle, -1,1,1)[new XObj[] {
                            X.VDiv(U.Parent, null,null, 24,12,12,12,12, Anchor.Middle, -1,1)[new XObj[] {
-                               Txt.AccentMultiline(system.localization.L.OfKey(_textKey), U.Default, U.Parent),
+                               Txt.AccentMultiline(global::system.localization.L.OfKey(_textKey), U.Default, U.Parent),
                                X.Img("ui.marker.continue",null,1)
                            }]
                         }],

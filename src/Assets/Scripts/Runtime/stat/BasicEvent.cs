@@ -1,0 +1,6 @@
+namespace system.stat
+{
+	public abstract class BasicEvent
+	{
+	}
+}

@@ -1,0 +1,7 @@
+namespace system.stat
+{
+	public interface IUnityStatEvent
+	{
+		void TouchUnity();
+	}
+}

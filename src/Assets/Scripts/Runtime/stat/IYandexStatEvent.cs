@@ -1,0 +1,7 @@
+namespace system.stat
+{
+	public interface IYandexStatEvent
+	{
+		void TouchYandex();
+	}
+}

@@ -1,0 +1,7 @@
+namespace ui.x.prop {
+    public enum NodeState {
+        Valid = 0,
+        Modified,
+        Unknown
+    }
+}

@@ -1,0 +1,7 @@
+namespace ui.resolution
+{
+    public enum ResolutionList
+    {
+        Hd, Xhd, Xxhd, Xxxhd
+    }
+}

@@ -1,0 +1,7 @@
+namespace ui.layout
+{
+    public enum NavigationKind
+    {
+        InVillage, InMap
+    }
+}

@@ -1,0 +1,5 @@
+namespace library.amount {
+    public enum RewardAmountType {
+        Fixed, Values, Chanced, Interval
+    }
+}

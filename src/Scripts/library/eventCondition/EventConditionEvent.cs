@@ -1,0 +1,5 @@
+namespace library.eventCondition {
+    public enum EventConditionEvent {
+        Spend, Earn, Facebook, Coregame, Complete
+    }
+}

@@ -1,0 +1,5 @@
+namespace library.eventCondition.eventCondition.coregame {
+    public enum CoregameType {
+        Kill, Take
+    }
+}

@@ -1,0 +1,5 @@
+namespace library.eventCondition.eventCondition.earn {
+    public enum EarnType {
+        Resource, Refillable
+    }
+}

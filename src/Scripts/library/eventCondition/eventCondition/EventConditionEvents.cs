@@ -1,0 +1,5 @@
+namespace library.eventCondition.eventCondition {
+    public enum EventConditionEvents {
+        Spend, Earn, Facebook, Coregame, Complete
+    }
+}

@@ -1,0 +1,5 @@
+namespace library.eventCondition.eventCondition.facebook {
+    public enum FacebookType {
+        Login, Share
+    }
+}

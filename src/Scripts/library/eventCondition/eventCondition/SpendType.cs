@@ -1,0 +1,5 @@
+namespace library.eventCondition.eventCondition.spend {
+    public enum SpendType {
+        Resource, Refillable
+    }
+}

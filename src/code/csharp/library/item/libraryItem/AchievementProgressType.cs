@@ -1,0 +1,7 @@
+namespace library.item.libraryItem.achievement
+{
+    public enum AchievementProgressType
+    {
+        Sum, Max
+    }
+}

@@ -1,0 +1,7 @@
+namespace library.item.libraryItem.skillData
+{
+    public enum SkillDataType
+    {
+        Active, Passive
+    }
+}

@@ -1,0 +1,7 @@
+namespace library.item.libraryItem.skillData.skillData.active
+{
+    public enum ActiveAction
+    {
+        Kidd, Heal, DetectMines, Napalm
+    }
+}

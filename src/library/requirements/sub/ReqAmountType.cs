@@ -1,0 +1,7 @@
+namespace library.requirements.sub
+{
+    public enum ReqAmountType
+    {
+        Fixed, Interval
+    }
+}

@@ -1,0 +1,5 @@
+namespace library.root.billingItem {
+    public enum BillingItemMarker {
+        None, Hot, Hit
+    }
+}

@@ -1,0 +1,4 @@
+namespace ui.q.gui {
+    public class EditEntry {
+    }
+}

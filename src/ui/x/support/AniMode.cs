@@ -1,0 +1,10 @@
+namespace ui.x.support
+{
+    public enum AniMode
+    {
+        Infinite,
+        SingleLoop,
+        SingleLoopWait,
+        Destroy
+    }
+}

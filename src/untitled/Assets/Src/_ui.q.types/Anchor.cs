@@ -1,0 +1,15 @@
+namespace ui.q.types
+{
+    public enum Anchor
+    {
+        LeftTop,
+        MiddleTop,
+        RightTop,
+        LeftMiddle,
+        Middle,
+        RightMiddle,
+        LeftBottom,
+        MiddleBottom,
+        RightBottom
+    }
+}

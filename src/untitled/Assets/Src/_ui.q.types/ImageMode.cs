@@ -1,0 +1,10 @@
+namespace ui.q.types
+{
+    public enum ImageMode
+    {
+        Simple,
+        Sliced,
+        Tiled,
+        Filled
+    }
+}

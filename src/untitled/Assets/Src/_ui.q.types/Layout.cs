@@ -1,0 +1,8 @@
+namespace ui.q.types
+{
+    public enum Layout
+    {
+        Block,
+        Fixed
+    }
+}
