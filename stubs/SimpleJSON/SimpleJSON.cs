@@ -56,7 +56,7 @@ namespace utils.SimpleJSON
 		public virtual bool AsBool {
 			get {
 				bool v;
-				return bool.TryParse(Value, out v) ? v : !string.IsNullOrEmpty(Value) && AsDouble != 0;
+				return bool.TryParse(Value, out v) ? v : !string.IsNullOrEmpty(Value);
 			}
 		}
 
