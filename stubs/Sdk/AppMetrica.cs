@@ -1,10 +1,11 @@
 // Stand-in for the AppMetrica analytics SDK (global namespace): the AppMetrica MonoBehaviour, IYandexAppMetrica and
 // the user profile types. Nothing is sent anywhere: AppMetrica.Instance keeps every report it gets in the public
-// list AppMetrica.Reports, for tests to read. An event keeps its name and parameters; an error its condition as the
+// list AppMetrica.Reports, for tests to read, and writes it to the console. An event keeps its name and parameters; an error its condition as the
 // name and {"stackTrace": ...} as parameters; a user profile its attributes as parameters (name null).
 // RequestAppMetricaDeviceID answers at once with the id "stand-in-device" and no error.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 
 public interface IYandexAppMetrica
@@ -55,13 +56,20 @@ public class AppMetrica : MonoBehaviour
 
 		public void ReportEvent(string message, Dictionary<string, object> parameters)
 		{
-			Reports.Add(new AppMetricaReport { Kind = "event", Name = message, Parameters = new Dictionary<string, object>(parameters) });
+			Keep(new AppMetricaReport { Kind = "event", Name = message, Parameters = new Dictionary<string, object>(parameters) });
 		}
 
 		public void ReportError(string condition, string stackTrace)
 		{
 			var parameters = new Dictionary<string, object> { { "stackTrace", stackTrace } };
-			Reports.Add(new AppMetricaReport { Kind = "error", Name = condition, Parameters = parameters });
+			Keep(new AppMetricaReport { Kind = "error", Name = condition, Parameters = parameters });
+		}
+
+		static void Keep(AppMetricaReport report)
+		{
+			Reports.Add(report);
+			Console.WriteLine("AppMetrica: " + report.Kind + " " + report.Name + " "
+				+ string.Join(", ", report.Parameters.Select(p => p.Key + "=" + p.Value)));
 		}
 
 		public void SendEventsBuffer()
@@ -74,7 +82,7 @@ public class AppMetrica : MonoBehaviour
 			foreach (var update in profile.Updates) {
 				parameters[update.Key] = update.Value;
 			}
-			Reports.Add(new AppMetricaReport { Kind = "profile", Parameters = parameters });
+			Keep(new AppMetricaReport { Kind = "profile", Parameters = parameters });
 		}
 	}
 }

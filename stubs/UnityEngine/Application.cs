@@ -1,5 +1,6 @@
 // Stand-in for Unity's Application, Screen, Debug, UnityException, TouchScreenKeyboard and Social (UnityEngine).
-// Application.persistentDataPath is settable (default: "game-data" under the system temp folder) and made when read;
+// Application.persistentDataPath is settable (default: the folder UNITY_PERSISTENT_DATA_PATH names, else "game-data"
+// under the system temp folder) and made when read;
 // Application.version is settable ("1.0"); OpenURL writes the url to the console and keeps it in OpenedUrls.
 // Screen is a 720x1280 portrait phone screen; the host may set another size.
 // Debug writes to the console (stdout).
@@ -15,7 +16,8 @@ namespace UnityEngine
 {
 	public static class Application
 	{
-		static string _persistentDataPath = Path.Combine(Path.GetTempPath(), "game-data");
+		static string _persistentDataPath = Environment.GetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH")
+			?? Path.Combine(Path.GetTempPath(), "game-data");
 
 		public static readonly List<string> OpenedUrls = new List<string>();
 

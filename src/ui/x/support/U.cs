@@ -61,6 +61,7 @@ namespace ui.x.support
         {
             switch (Ui.Resolution.CurrentResolution())
             {
+                case ResolutionList.Hd:
                 case ResolutionList.Xhd:
                     return new U(value);
                 case ResolutionList.Xxhd:

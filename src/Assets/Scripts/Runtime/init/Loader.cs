@@ -11,6 +11,9 @@ namespace system.init
 {
 	public static class Loader
 	{
+		// What failed in the start, for GameScene to show once the screens are ready.
+		public static RpcError? Error;
+
 		public static IEnumerator UserInit(CoroutineHelper helper, double progressSlice, Action<double> progressHandler)
 		{
 			var failed = false;
@@ -27,6 +30,7 @@ namespace system.init
 				{
 					Debug.Log("Registration failed: " + error);
 					StatEvents.Global.RegistrationFailed();
+					Error = error;
 					failed = true;
 				});
 				yield return new WaitUntil(() => registered || failed);
@@ -45,6 +49,7 @@ namespace system.init
 			{
 				Debug.Log("Auth failed: " + error);
 				StatEvents.Global.AuthFailed();
+				Error = error;
 				failed = true;
 			});
 			yield return new WaitUntil(() => userState != null || failed);

@@ -41,6 +41,10 @@ namespace ui.scene {
         }
 
         private void OnGuiReady() {
+            if (Loader.Error != null) {
+                MWindow.RpcError(Loader.Error.Value);
+                return;
+            }
             var didTutorial = GameState.OfTypeId(6).NumValue.Get();
             if (didTutorial == 1 && TryTutorial()) return;
 

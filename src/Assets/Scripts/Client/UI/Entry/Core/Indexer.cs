@@ -27,12 +27,13 @@ namespace ui.scene.splashLoader {
         private static IEnumerator GetIndexer(Wrapper<string> indexerUrl, Wrapper<string> relativeUrl) {
             bool done = false;
 
-            R.Indexer(response => {
+            Action<RpcError> retry = null;
+            retry = err => R.Indexer(response => {
                 indexerUrl.Value = response.IndexerUrl;
                 relativeUrl.Value = response.RelativeUrl;
                 done = true;
-            }, err => {
-            });
+            }, retry);
+            retry(new RpcError());
             
             yield return new UnityEngine.WaitUntil(() => done);
         }
