@@ -5,6 +5,7 @@ using System.IO;
 using System.Linq;
 using System.Threading;
 using server;
+using utils.SimpleJSON;
 using Xunit;
 
 namespace Game.Tests
@@ -15,6 +16,7 @@ namespace Game.Tests
 	{
 		public readonly GameServer Server;
 		public readonly string DataPath;
+		public readonly DateTime Started = DateTime.UtcNow;
 		readonly Process _host;
 		readonly List<string> _lines = new List<string>();
 
@@ -34,6 +36,30 @@ namespace Game.Tests
 				}
 			};
 			_host.BeginOutputReadLine();
+		}
+
+		// A player past the first battle, in the village; edit changes the player's saved state ({items, name, ...}) first.
+		public static Phone InVillage(Action<JSONNode> edit = null)
+		{
+			var players = Path.Combine(Directory.CreateTempSubdirectory("server-").FullName, "players.json");
+			string dataPath;
+			using (var first = new Phone(NewServer(players))) {
+				first.WaitFor("coregame.zoom [button]");
+				dataPath = first.DataPath;
+				first.Server.Stop();
+			}
+			var saved = JSON.Parse(File.ReadAllText(players));
+			var player = saved["players"][0];
+			foreach (JSONNode item in player["items"]) {
+				if (item["typeId"].AsInt == 6) {
+					item["amount"] = 2;
+				}
+			}
+			edit?.Invoke(player);
+			File.WriteAllText(players, saved.ToString());
+			var phone = new Phone(NewServer(players), dataPath);
+			phone.WaitFor("ui.nav.team [button]");
+			return phone;
 		}
 
 		public static GameServer NewServer(string playersFile = null, int port = 0)

@@ -2,7 +2,6 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
-using utils.SimpleJSON;
 using Xunit;
 
 namespace Game.Tests.Start
@@ -24,30 +23,13 @@ namespace Game.Tests.Start
 		[Fact]
 		public void ReturningPlayerIsAuthenticatedSeesTheVillageAndDownloadsNothingUnchanged()
 		{
-			var players = Path.Combine(Directory.CreateTempSubdirectory("server-").FullName, "players.json");
-			string dataPath;
-			using (var first = new Phone(Phone.NewServer(players))) {
-				first.WaitFor("coregame.zoom [button]");
-				dataPath = first.DataPath;
-				first.Server.Stop();
-			}
-			var lib = Path.Combine(dataPath, "assets", "lib", "lib.json");
-			var downloaded = File.GetLastWriteTimeUtc(lib);
-			var saved = JSON.Parse(File.ReadAllText(players));
-			foreach (JSONNode item in saved["players"][0]["items"]) {
-				if (item["typeId"].AsInt == 6) {
-					item["amount"] = 2;
-				}
-			}
-			File.WriteAllText(players, saved.ToString());
+			using var phone = Phone.InVillage();
+			var lib = Path.Combine(phone.DataPath, "assets", "lib", "lib.json");
 
-			using var second = new Phone(Phone.NewServer(players), dataPath);
-
-			var screen = second.WaitFor("ui.nav.team [button]");
-			Assert.Contains("village.col._400._0.large [button]", screen);
-			Assert.Contains("AppMetrica: event Auth ", second.Log);
-			Assert.DoesNotContain("AppMetrica: event Registration ", second.Log);
-			Assert.Equal(downloaded, File.GetLastWriteTimeUtc(lib));
+			Assert.Contains("village.col._400._0.large [button]", phone.Screen());
+			Assert.Contains("AppMetrica: event Auth ", phone.Log);
+			Assert.DoesNotContain("AppMetrica: event Registration ", phone.Log);
+			Assert.True(File.GetLastWriteTimeUtc(lib) < phone.Started);
 		}
 
 		[Fact]
