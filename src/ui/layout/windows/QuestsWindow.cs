@@ -172,6 +172,9 @@ namespace ui.layout.windows {
           MWindow.PopAll();
           MMain.StageMap();
           break;
+        case Events.Facebook:
+          MWindow.Config();
+          break;
         default:
           throw new ArgumentOutOfRangeException();
       }

@@ -179,6 +179,7 @@ namespace coregame.renderer {
         public IChainable EnemyMove(Character enemy, Tile destination) {
             if (!_mapObjects.ContainsKey(enemy.Id)) {
                 UnityEngine.Debug.Log($"Id {enemy.Id} not found");
+                return M.Empty();
             }
             var root = _mapObjects[enemy.Id].GetRoot();
             return M.MoveToTile(root, destination.X, destination.Y, 0.2);
@@ -217,7 +218,7 @@ namespace coregame.renderer {
         }
 
         public IChainable ShowDialog(string text) {
-            throw new InvalidOperationException();
+            return ShowStoryDialog(text, "coregame.enemy.guy", true);
         }
 
         public IChainable ShowStoryDialog(string textKey, string npcAssetKey, bool left) {
