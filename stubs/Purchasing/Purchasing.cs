@@ -4,8 +4,8 @@
 // given, each carrying metadata made from its id: title and description the id, price 0.99 USD.
 // Every purchase fails as unpaid: OnPurchaseFailed(product, PaymentDeclined) on the next frame (ProductUnavailable
 // for an unknown id). Only a test makes one succeed: StandardPurchasingModule.PayNextPurchaseForTest() lets the next
-// purchase through, which gives the product a transactionID and a receipt and calls ProcessPurchase on the next
-// frame. Nothing in the game or the host calls it.
+// purchase through, which gives the product a transactionID and a receipt (its Payload the product id) and calls
+// ProcessPurchase on the next frame. Nothing in the game or the host calls it.
 using System.Collections.Generic;
 using System.Linq;
 
@@ -208,7 +208,7 @@ namespace UnityEngine.Purchasing
 				StandardPurchasingModule.payNext = false;
 				_transactions++;
 				product.transactionID = "test-transaction-" + _transactions;
-				product.receipt = "{\"Store\":\"test\",\"TransactionID\":\"" + product.transactionID + "\",\"Payload\":\"\"}";
+				product.receipt = "{\"Store\":\"test\",\"TransactionID\":\"" + product.transactionID + "\",\"Payload\":\"" + productId + "\"}";
 				Frames.Later.Add(() => _listener.ProcessPurchase(new PurchaseEventArgs(product)));
 			}
 

@@ -252,7 +252,7 @@ namespace server
 				case "missionEnd":
 					return _missions.End(player, prms["attemptId"].AsInt, prms["moves"]);
 				case "processPayment":
-					throw new RpcException(402, "the store is unpaid here");
+					return _players.ProcessPayment(player, prms["receipt"].Value);
 				case "attachFacebook":
 					return new JSONBool(false);
 				case "test":

@@ -578,6 +578,30 @@ namespace server
 			return answer;
 		}
 
+		// A purchase the store stand-in paid: its receipt's Payload names the product; the billing's reward is given.
+		public JSONNode ProcessPayment(Player player, string receipt)
+		{
+			var billing = Lib.Billing.Find(b => b.StoreId == JSON.Parse(receipt)["Payload"].Value);
+			if (billing == null)
+			{
+				throw new RpcException(402, "the receipt pays for no billing");
+			}
+			var items = new JSONArray();
+			foreach (var item in billing.Reward.Items)
+			{
+				Give(player, item.TypeId, Shown(item.Amount));
+				var node = new JSONObject();
+				node.Add("typeId", item.TypeId);
+				node.Add("amount", Shown(item.Amount));
+				items.Add(node);
+			}
+			var reward = new JSONObject();
+			reward.Add("items", items);
+			var answer = Result(true);
+			answer.Add("reward", reward);
+			return answer;
+		}
+
 		// The amount a billing shows for a reward amount of any kind.
 		static int Shown(RewardAmount amount)
 		{

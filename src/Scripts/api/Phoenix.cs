@@ -79,6 +79,10 @@ namespace api {
 			}
 
 			var error = answer["error"];
+			if (error != null && error["code"].AsInt == ClientOutdated) {
+				ui.managers.MWindow.UpdateWindow();
+				yield break;
+			}
 			if (error != null) {
 				errorHandler(new RpcError {Code = error["code"].AsInt, Message = error["message"].Value, Error = method});
 				yield break;

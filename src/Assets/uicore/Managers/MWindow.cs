@@ -100,7 +100,7 @@ namespace ui.managers {
         }
 
         public static void MissingForHero(state.items.SHero hero) {
-            Push(InfoWindowUtils.ShowCollectionMissingResource(new state.reject.RejectEntry(hero.Tier.TierResource, hero.LibItem.Cost[0].Amount), false));
+            Push(InfoWindowUtils.ShowCollectionMissingResource(new state.reject.RejectEntry(state.GameState.OfTypeId(hero.LibItem.Cost[0].TypeId), hero.LibItem.Cost[0].Amount), false));
             StatEvents.Show.Window("MissingForHero", new Dictionary<string, object> { { "heroId", hero.TypeId } });
         }
 

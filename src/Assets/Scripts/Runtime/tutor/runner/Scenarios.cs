@@ -69,6 +69,10 @@ namespace tutor.runner
             {
                 Runner.Run(obj);
             }
+            else if (id == 5)
+            {
+                FirstRun();
+            }
         }
     }
 }
