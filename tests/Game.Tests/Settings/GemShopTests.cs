@@ -46,7 +46,7 @@ namespace Game.Tests.Settings
 		static void RunUntil(Func<bool> done)
 		{
 			for (var until = DateTime.Now.AddSeconds(60); !done(); Thread.Sleep(16)) {
-				Assert.True(DateTime.Now < until, "timed out");
+				Assert.True(DateTime.Now < until, "timed out: " + string.Join(" | ", Texts()) + " reports: " + string.Join(",", AppMetrica.Reports.Select(r => r.Name + (r.Parameters.ContainsKey("name") ? r.Parameters["name"] : ""))));
 				Frames.Run();
 			}
 		}
