@@ -1,6 +1,7 @@
 // Stand-in for the game server: HTTP on loopback and the Phoenix protocol (see src/Scripts/api/Phoenix.cs).
 // POST /rpc answers the calls of api.R; GET /time the unix seconds; GET /assets/index.json and
 // /assets/files/<path> the downloadable assets (every file of the data folder but server/).
+// processPayment refuses: the store is unpaid here. Only a test's own call (PayForTest) lets a store receipt pay.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -36,6 +37,9 @@ namespace server
 
 		// A call whose "version" is lower than this gets the error Phoenix.ClientOutdated; null: any version.
 		public string MinVersion { get; set; }
+
+		// Set by a test only: processPayment then gives the billing its receipt names.
+		public bool PayForTest { get; set; }
 
 		// A copy of the player's state {items: [...], name}, or null for an unknown userId.
 		public JSONNode StateOf(string userId)
@@ -252,6 +256,10 @@ namespace server
 				case "missionEnd":
 					return _missions.End(player, prms["attemptId"].AsInt, prms["moves"]);
 				case "processPayment":
+					if (!PayForTest)
+					{
+						throw new RpcException(402, "the store is unpaid here");
+					}
 					return _players.ProcessPayment(player, prms["receipt"].Value);
 				case "attachFacebook":
 					return new JSONBool(false);

@@ -19,24 +19,27 @@ namespace Game.Tests.Settings
 			system.Settings.Rpc.ServerUrl = server.Url;
 			new GameObject("Main Camera").AddComponent<Camera>();
 			new GameObject("GameScene").AddComponent<ui.scene.GameScene>();
-			RunUntil(() => system.Billing.Instance.GetAvailableBillings().Count == 3);
+			RunUntil(() => Buttons().Any(b => b.name == "coregame.zoom") && system.Billing.Instance.GetAvailableBillings().Count == 3);
 
 			ui.managers.MWindow.RubyLawka();
 			RunUntil(() => Texts().Contains("+20%"));
 			Assert.Equal(3, Texts().Count(t => t == "1 USD"));
 			Assert.Contains("ui.lawka.hot", UnityEngine.Object.FindObjectsOfType<Image>().Select(i => i.name));
-			var buy = UnityEngine.Object.FindObjectsOfType<Selectable>().First(s => s.name == "splash.btn.green");
+			var buy = Buttons().First(b => b.name == "splash.btn.green");
 			buy.Tap();
 			RunUntil(() => Texts().Contains("Purchase failed: PaymentDeclined"));
 			Assert.Equal(50, Gems(server));
 
 			StandardPurchasingModule.PayNextPurchaseForTest();
+			server.PayForTest = true;
 			buy.Tap();
 			RunUntil(() => Texts().Contains("Purchase complete"));
 			var paid = AppMetrica.Reports.Last(r => r.Name == "CompletePayment").Parameters["lotId"];
 			var billing = system.Billing.Instance.GetAvailableBillings().First(b => b.StoreId == (string) paid);
 			Assert.Equal(50 + billing.ServerBilling.MultipliedAmount, Gems(server));
 		}
+
+		static Selectable[] Buttons() => UnityEngine.Object.FindObjectsOfType<Selectable>();
 
 		static string[] Texts() => UnityEngine.Object.FindObjectsOfType<TextMeshProUGUI>().Select(t => t.text).ToArray();
 
@@ -46,7 +49,7 @@ namespace Game.Tests.Settings
 		static void RunUntil(Func<bool> done)
 		{
 			for (var until = DateTime.Now.AddSeconds(60); !done(); Thread.Sleep(16)) {
-				Assert.True(DateTime.Now < until, "timed out: " + string.Join(" | ", Texts()) + " reports: " + string.Join(",", AppMetrica.Reports.Select(r => r.Name + (r.Parameters.ContainsKey("name") ? r.Parameters["name"] : ""))));
+				Assert.True(DateTime.Now < until, "timed out; the texts: " + string.Join(" | ", Texts()));
 				Frames.Run();
 			}
 		}
