@@ -9,8 +9,8 @@ namespace Game.Tests.Engine
 		[InlineData("", ",\"armor\":5", 100 - (21 - 5))]
 		[InlineData(",\"extraBoosts\":[{\"bonusId\":51,\"value\":25}]", ",\"armor\":30", 100 - (21 - 5))]
 		[InlineData("", ",\"armor\":50", 100)]
-		[InlineData(",\"extraBoosts\":[{\"bonusId\":47,\"value\":200}]", "", 100 - 21 * 2)]
-		[InlineData("", ",\"dodgePercent\":200", 100)]
+		[InlineData(",\"extraBoosts\":[{\"bonusId\":47,\"value\":1}]", ",\"antiCritPercent\":0", 100 - 21 * 2)]
+		[InlineData("", ",\"dodgePercent\":1", 100)]
 		public void DamageIsAttackLessArmourWithCritAndDodge(string hero, string monster, int health)
 		{
 			var b = new Battle(Mission(new[] {"..."}, Hero(0, 0, hero) + "," + Monster(10, 1, 0, ",\"health\":100" + monster)));

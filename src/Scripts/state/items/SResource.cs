@@ -30,7 +30,10 @@ namespace state.items
             if (TypeId == 6)
             {
                 DStat.Profile.ChangeProfileValues(DStat.Misc.GetFieldFromResourceId(TypeId), added);
-                StatEvents.Complete.TeamLevel(added);
+                if (added != curValue)
+                {
+                    StatEvents.Complete.TeamLevel(added);
+                }
             }
             if (TypeId == 2)
             {

@@ -134,7 +134,7 @@ namespace coregame.engine.mapobject.impl {
 
         public virtual Damage CalculateDamage(Character attacker, Context ctx) {
             double diff = _dodgePercent - attacker._antiDodgePercent;
-            if (diff > 0 && ctx.RandomBool(diff)) {
+            if (diff > 0 && ctx.RandomBool(diff * 100)) {
                 return new Damage(0, false, true);
             }
 
@@ -142,7 +142,7 @@ namespace coregame.engine.mapobject.impl {
             {
                 double crit = attacker._critPercent - _antiCritPercent;
 
-                effectiveHit = crit > 0 && ctx.RandomBool(crit);
+                effectiveHit = crit > 0 && ctx.RandomBool(crit * 100);
             }
             int attackValue = attacker.Damage  * (effectiveHit ? attacker._critMultiplier : 1);
             int armorValue  = Armor - attacker._ignoreArmor;
