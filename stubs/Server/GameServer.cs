@@ -1,5 +1,5 @@
 // Stand-in for the game server: HTTP on loopback and the Phoenix protocol (see src/Scripts/api/Phoenix.cs).
-// POST /rpc answers the calls of api.R; GET /time the unix seconds; GET /assets/index.json and
+// POST /rpc answers the calls of api.R; GET /time the unix seconds; GET /assets/index.json (?v= its hash) and
 // /assets/files/<path> the downloadable assets (every file of the data folder but server/).
 // processPayment refuses: the store is unpaid here. Only a test's own call (PayForTest) lets a store receipt pay.
 using System;
@@ -301,11 +301,12 @@ namespace server
 
 		JSONNode Indexer()
 		{
+			var version = Convert.ToHexString(MD5.HashData(Encoding.UTF8.GetBytes(AssetIndex().ToString())));
 			var byResolution = new JSONObject();
 			foreach (var resolution in Resolutions)
 			{
 				var entry = new JSONObject();
-				entry.Add("index", Url + "/assets/index.json");
+				entry.Add("index", Url + "/assets/index.json?v=" + version);
 				entry.Add("relative", Url + "/assets/files");
 				byResolution.Add(resolution, entry);
 			}

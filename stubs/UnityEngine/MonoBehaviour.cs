@@ -1,9 +1,9 @@
-// Stand-in for Unity's MonoBehaviour, Coroutine and WaitUntil (UnityEngine): a behaviour's Awake, Start, Update and
+// Stand-in for Unity's MonoBehaviour, Coroutine, WaitUntil and WaitForSeconds (UnityEngine): a behaviour's Awake, Start, Update and
 // OnDestroy (public or private, found by name) are called as Unity calls them: Awake by AddComponent, Start before
 // its first Update, Update once a frame while it lives (see Frames), OnDestroy when it is destroyed.
 // StartCoroutine runs the routine up to its first yield at once, then Frames.Run steps it once a frame:
 // yield null waits for the next frame; a yielded IEnumerator runs to its end first (nested, starting at once);
-// a yielded Coroutine, WaitUntil, WWW or AsyncOperation (a sent UnityWebRequest) waits until it is done; anything
+// a yielded Coroutine, WaitUntil, WaitForSeconds, WWW or AsyncOperation (a sent UnityWebRequest) waits until it is done; anything
 // else waits one frame. The coroutines of a destroyed behaviour stop.
 using System;
 using System.Collections;
@@ -70,7 +70,7 @@ namespace UnityEngine
 					_routines.Push(nested);
 					continue;
 				}
-				_waitingFor = yielded is Coroutine || yielded is WaitUntil || yielded is WWW || yielded is AsyncOperation ? yielded : null;
+				_waitingFor = yielded is Coroutine || yielded is WaitUntil || yielded is WaitForSeconds || yielded is WWW || yielded is AsyncOperation ? yielded : null;
 				return;
 			}
 			done = true;
@@ -83,6 +83,9 @@ namespace UnityEngine
 			}
 			if (yielded is WaitUntil waitUntil) {
 				return waitUntil.predicate();
+			}
+			if (yielded is WaitForSeconds wait) {
+				return Time.time >= wait.until;
 			}
 			if (yielded is WWW www) {
 				return www.isDone;
@@ -98,6 +101,16 @@ namespace UnityEngine
 		public WaitUntil(Func<bool> predicate)
 		{
 			this.predicate = predicate;
+		}
+	}
+
+	public sealed class WaitForSeconds
+	{
+		internal readonly float until;
+
+		public WaitForSeconds(float seconds)
+		{
+			until = Time.time + seconds;
 		}
 	}
 }

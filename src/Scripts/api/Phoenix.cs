@@ -80,6 +80,7 @@ namespace api {
 
 			var error = answer["error"];
 			if (error != null && error["code"].AsInt == ClientOutdated) {
+				ui.managers.MOverlay.Unspinner();
 				ui.managers.MWindow.UpdateWindow();
 				yield break;
 			}

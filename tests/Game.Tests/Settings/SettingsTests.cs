@@ -112,8 +112,9 @@ namespace Game.Tests.Settings
 			Gone(phone, "the food is full");
 			phone.Server.MinVersion = "2.0";
 			phone.Tap("ui.btn.plus", 3, "The stores are full");
-			phone.Tap("splash.btn.green", 2, "\"Update required\"");
+			var screen = phone.Tap("splash.btn.green", 2, "\"Update required\"");
 
+			Assert.DoesNotContain(screen, l => l.Contains("Please wait"));
 			Assert.Equal(100, Amount(phone, 2));
 		}
 

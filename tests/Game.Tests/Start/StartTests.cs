@@ -1,7 +1,9 @@
+using System;
 using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using server;
 using Xunit;
 
 namespace Game.Tests.Start
@@ -33,7 +35,36 @@ namespace Game.Tests.Start
 		}
 
 		[Fact]
-		public void ServerThatIsDownDoesNotHangTheStartAndItsErrorIsShown()
+		public void ChangedAssetsReachThePhoneFromAServerOnTheSameAddress()
+		{
+			var data = Directory.CreateTempSubdirectory("data-").FullName;
+			foreach (var file in Directory.GetFiles(Path.Combine(TestEnv.Repo, "data"), "*", SearchOption.AllDirectories)) {
+				var to = Path.Combine(data, Path.GetRelativePath(Path.Combine(TestEnv.Repo, "data"), file));
+				Directory.CreateDirectory(Path.GetDirectoryName(to));
+				File.Copy(file, to);
+			}
+			var en = Path.Combine(data, "texts", "en.json");
+			var server = new GameServer(data, Path.Combine(data, "server", "players.json"));
+			server.Start();
+			var port = new Uri(server.Url).Port;
+			string dataPath;
+			using (var first = new Phone(server)) {
+				first.WaitFor("coregame.zoom [button]");
+				dataPath = first.DataPath;
+				server.Stop();
+			}
+			File.WriteAllText(en, File.ReadAllText(en).Replace("\"Continue\"", "\"Go on\""));
+			using var again = new GameServer(data, Path.Combine(data, "server", "players.json"));
+			again.Start(port);
+
+			using var phone = new Phone(again, dataPath);
+			phone.WaitFor("coregame.zoom [button]");
+
+			Assert.Contains("\"Go on\"", File.ReadAllText(Path.Combine(dataPath, "assets", "texts", "en.json")));
+		}
+
+		[Fact]
+		public void ServerThatIsDownIsWaitedForAndTheStartGoesOnOnceItIsUp()
 		{
 			var listener = new TcpListener(IPAddress.Loopback, 0);
 			listener.Start();
@@ -41,13 +72,12 @@ namespace Game.Tests.Start
 			listener.Stop();
 			using var phone = new Phone(serverUrl: "http://localhost:" + port);
 			phone.WaitFor("[ProgressBar]");
-			phone.WaitForLog("Registration failed");
-			phone.WaitForLog("Registration failed");
+			phone.WaitForLog("No answer from the server");
 
 			using var server = Phone.NewServer(port: port);
 
-			var screen = phone.WaitFor("Connection refused");
-			Assert.Contains(screen, l => l.Contains("\"Continue\""));
+			phone.WaitFor("coregame.zoom [button]");
+			Assert.NotNull(server.StateOf("1"));
 		}
 	}
 }

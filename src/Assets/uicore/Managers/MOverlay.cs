@@ -21,8 +21,10 @@ namespace ui.managers {
         }
 
         public static void Unspinner() {
+            if (_spinner == null) return;
             _spinner.Stop();
             _spinner.Destroy();
+            _spinner = null;
         }
     }
 }

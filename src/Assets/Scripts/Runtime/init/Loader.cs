@@ -16,32 +16,27 @@ namespace system.init
 
 		public static IEnumerator UserInit(CoroutineHelper helper, double progressSlice, Action<double> progressHandler)
 		{
-			var failed = false;
 			if (string.IsNullOrEmpty(LocalStorage.UserId) || LocalStorage.UserId == "0")
 			{
-				var registered = false;
-				R.Registration(response =>
+				yield return WaitForServer<R.RegistrationResponse>(R.Registration, response =>
 				{
 					LocalStorage.UserId = response.UserId;
 					LocalStorage.Secret = response.Token;
 					StatEvents.Global.Registration();
-					registered = true;
 				}, error =>
 				{
 					Debug.Log("Registration failed: " + error);
 					StatEvents.Global.RegistrationFailed();
 					Error = error;
-					failed = true;
 				});
-				yield return new WaitUntil(() => registered || failed);
-				if (failed)
+				if (Error != null)
 				{
 					yield break;
 				}
 			}
 
 			JSONNode userState = null;
-			R.Auth(response =>
+			yield return WaitForServer<JSONNode>(R.Auth, response =>
 			{
 				userState = response;
 				StatEvents.Global.Auth();
@@ -50,10 +45,8 @@ namespace system.init
 				Debug.Log("Auth failed: " + error);
 				StatEvents.Global.AuthFailed();
 				Error = error;
-				failed = true;
 			});
-			yield return new WaitUntil(() => userState != null || failed);
-			if (failed)
+			if (Error != null)
 			{
 				yield break;
 			}
@@ -63,6 +56,37 @@ namespace system.init
 			GameState.UpdateState(userState);
 			Billing.Instance.Init();
 			progressHandler(progressSlice * .5);
+		}
+
+		// Calls the server until it answers: a call that gets no answer (the server is down) is tried again a second
+		// later. An error that the server answers goes to errorHandler.
+		public static IEnumerator WaitForServer<T>(Action<Action<T>, Action<RpcError>> call, Action<T> handler, Action<RpcError> errorHandler)
+		{
+			while (true)
+			{
+				bool answered = false, noAnswer = false;
+				call(response =>
+				{
+					answered = true;
+					handler(response);
+				}, error =>
+				{
+					if (error.Code == 0)
+					{
+						Debug.Log("No answer from the server, trying again: " + error);
+						noAnswer = true;
+						return;
+					}
+					answered = true;
+					errorHandler(error);
+				});
+				yield return new WaitUntil(() => answered || noAnswer);
+				if (answered)
+				{
+					yield break;
+				}
+				yield return new WaitForSeconds(1);
+			}
 		}
 	}
 }

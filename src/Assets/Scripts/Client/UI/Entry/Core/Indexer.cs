@@ -7,6 +7,7 @@ using api;
 using library.root;
 using state;
 using system;
+using system.init;
 using system.localization;
 using system.storage;
 using ui.assets;
@@ -27,13 +28,12 @@ namespace ui.scene.splashLoader {
         private static IEnumerator GetIndexer(Wrapper<string> indexerUrl, Wrapper<string> relativeUrl) {
             bool done = false;
 
-            Action<RpcError> retry = null;
-            retry = err => R.Indexer(response => {
+            yield return Loader.WaitForServer<R.IndexerResponse>(R.Indexer, response => {
                 indexerUrl.Value = response.IndexerUrl;
                 relativeUrl.Value = response.RelativeUrl;
                 done = true;
-            }, retry);
-            retry(new RpcError());
+            }, err => {
+            });
             
             yield return new UnityEngine.WaitUntil(() => done);
         }
