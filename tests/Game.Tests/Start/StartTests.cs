@@ -19,6 +19,7 @@ namespace Game.Tests.Start
 			phone.WaitFor("coregame.zoom [button]");
 
 			Assert.Contains("AppMetrica: event Registration ", phone.Log);
+			Assert.DoesNotContain(phone.Log, l => l.StartsWith("AppMetrica: event CompleteTeamLevel"));
 			Assert.Equal(1, phone.Server.StateOf("1")["items"].AsArray.Count(i => i["typeId"].AsInt == 6 && i["amount"].AsInt == 1));
 		}
 
