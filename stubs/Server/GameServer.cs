@@ -250,7 +250,7 @@ namespace server
 				case "foodBuy":
 					return _players.FoodBuy(player, prms["amount"].AsInt);
 				case "getTop":
-					return _players.Top(player, prms["previous"].AsBool);
+					return _players.Top(player, prms["type"].Value, prms["previous"].AsBool);
 				case "missionStart":
 					return _missions.Start(player, prms["missionId"].AsInt, prms["heroes"]);
 				case "missionEnd":

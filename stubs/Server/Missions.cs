@@ -47,17 +47,23 @@ namespace server
 			_players.Pay(player, mission.AttemptCost);
 
 			var config = JSON.Parse(File.ReadAllText(file));
-			var team = new List<int>();
-			foreach (JSONNode hero in heroes.AsArray)
-			{
-				team.Add(hero.AsInt);
-			}
 			foreach (JSONNode obj in config["objects"].AsArray)
 			{
 				if (obj["type"].Value == "hero")
 				{
-					FillHero(player, obj, team);
+					FillHero(player, obj);
 				}
+			}
+			// The skills the team takes into battle: each hero's first skill (the mission's own if no hero is sent).
+			if (heroes.Count > 0)
+			{
+				config["skills"] = new JSONArray();
+			}
+			foreach (JSONNode hero in heroes.AsArray)
+			{
+				var skill = new JSONObject();
+				skill.Add("skillId", _players.Item<LibraryItemHero>(hero.AsInt).Tiers.Find(t => t.TierLevel == 1).SkillId);
+				config["skills"].Add(skill);
 			}
 			foreach (JSONNode skill in config["skills"].AsArray)
 			{
@@ -70,8 +76,8 @@ namespace server
 		}
 
 		// The player's stats at their level (lib level[]; the bonus items' start values) with the bonuses the Team
-		// window adds to them: the collections' levels and the passive skills of the team's hired heroes.
-		void FillHero(Player player, JSONNode hero, List<int> team)
+		// window adds to them: the collections' levels and the passive skills of all the hired heroes.
+		void FillHero(Player player, JSONNode hero)
 		{
 			var level = _players.Amount(player, Players.PlayerLevel);
 			var stats = _players.Lib.Level.Find(l => l.Level == level) ?? _players.Lib.Level.LastOrDefault();
@@ -91,7 +97,7 @@ namespace server
 			{
 				var passive = skill.SkillData as SkillDataPassive;
 				var skillLevel = skill.Levels.Find(l => l.Level == _players.Get(player, skill.TypeId, "level"));
-				if (passive != null && skillLevel != null && skillLevel.Params.Count > 0 && team.Contains(skill.HeroId)
+				if (passive != null && skillLevel != null && skillLevel.Params.Count > 0
 					&& _players.Get(player, skill.HeroId, "level") > 0)
 				{
 					AddBonus(bonuses, passive.BonusId, skillLevel.Params[0]);
@@ -137,8 +143,8 @@ namespace server
 			return bonus == null ? 0 : (double) (decimal) bonus.StartValue;
 		}
 
-		// An active skill's amount is the player's stock of its consumable; its params are those of the player's
-		// level of it (the config's own if the player has not learned it).
+		// An active skill's action is the library's, its amount the player's stock of its consumable; its params are
+		// those of the player's level of it (the config's own if the player has not learned it).
 		void FillSkill(Player player, JSONNode node)
 		{
 			var skill = _players.Item<LibraryItemHeroSkill>(node["skillId"].AsInt);
@@ -147,6 +153,7 @@ namespace server
 			{
 				return;
 			}
+			node["action"] = active.Action.ToString();
 			node["amount"] = _players.Amount(player, active.ConsumableId);
 			var level = skill.Levels.Find(l => l.Level == _players.Get(player, skill.TypeId, "level"));
 			if (level != null)
@@ -237,7 +244,8 @@ namespace server
 			var reward = new JSONArray();
 			if (victory)
 			{
-				_players.Set(player, attempt.MissionId, "completed", _players.Get(player, attempt.MissionId, "completed") + 1);
+				_players.Set(player, attempt.MissionId, "completed", 1);
+				player.Wins.Add(Players.Now());
 				_players.Event(player, "complete", "mission", attempt.MissionId, 1);
 				foreach (var ranged in mission.Rewards)
 				{

@@ -22,13 +22,14 @@ using utils.SimpleJSON;
 
 namespace server
 {
-	// One player: the keys and the state as the client reads it (GameState.UpdateState).
+	// One player: the keys, the state as the client reads it (GameState.UpdateState) and the times of the mission wins.
 	class Player
 	{
 		public string UserId;
 		public string Secret;
 		public string Name;
 		public List<JSONNode> Items = new List<JSONNode>();
+		public List<int> Wins = new List<int>();
 
 		public JSONNode Find(int typeId)
 		{
@@ -204,6 +205,12 @@ namespace server
 			var node = player.State();
 			node.Add("userId", player.UserId);
 			node.Add("secret", player.Secret);
+			var wins = new JSONArray();
+			foreach (var win in player.Wins)
+			{
+				wins.Add(win);
+			}
+			node.Add("wins", wins);
 			return node;
 		}
 
@@ -214,6 +221,10 @@ namespace server
 			{
 				player.Items.Add(item);
 			}
+			foreach (JSONNode win in node["wins"].AsArray)
+			{
+				player.Wins.Add(win.AsInt);
+			}
 			return player;
 		}
 
@@ -222,6 +233,7 @@ namespace server
 			player.Secret = Convert.ToHexString(RandomNumberGenerator.GetBytes(16)).ToLowerInvariant();
 			player.Name = "Pirate " + player.UserId;
 			player.Items = new List<JSONNode>();
+			player.Wins = new List<int>();
 			foreach (JSONNode item in JSON.Parse(_startState)["items"].AsArray)
 			{
 				if (Item<LibraryItemRefillable>(item["typeId"].AsInt) != null)
@@ -823,20 +835,23 @@ namespace server
 			return Result(true);
 		}
 
-		// The players ranked by their missions completed; "previous" (a past week) is kept nowhere: empty.
-		public JSONNode Top(Player player, bool previous)
+		// The players ranked by their mission wins: all time (type "all"), this week or (previous) last week, the
+		// weeks from Monday 00:00 UTC.
+		public JSONNode Top(Player player, string type, bool previous)
 		{
-			var missions = All<LibraryItemMission>().Select(m => m.TypeId).ToList();
-			var ranked = previous
-				? new List<Player>()
-				: _players.OrderByDescending(p => Completed(p, missions)).ThenBy(p => p.UserId.Length).ThenBy(p => p.UserId).Take(100).ToList();
+			var today = DateTime.UtcNow.Date;
+			var week = (int) new DateTimeOffset(today.AddDays(-(((int) today.DayOfWeek + 6) % 7))).ToUnixTimeSeconds();
+			var from = type == "all" ? 0 : previous ? week - 7 * 86400 : week;
+			var to = type != "all" && previous ? week : int.MaxValue;
+			Func<Player, int> wins = p => p.Wins.Count(w => w >= from && w < to);
+			var ranked = _players.OrderByDescending(wins).ThenBy(p => p.UserId.Length).ThenBy(p => p.UserId).Take(100).ToList();
 			var top = new JSONArray();
 			for (var i = 0; i < ranked.Count; i++)
 			{
 				var row = new JSONObject();
 				row.Add("place", i + 1);
 				row.Add("name", ranked[i].Name);
-				row.Add("amount", Completed(ranked[i], missions));
+				row.Add("amount", wins(ranked[i]));
 				top.Add(row);
 			}
 			var answer = new JSONObject();
@@ -844,11 +859,6 @@ namespace server
 			var mine = ranked.IndexOf(player);
 			answer.Add("myPlace", mine < 0 ? -1 : mine + 1);
 			return answer;
-		}
-
-		static int Completed(Player player, List<int> missions)
-		{
-			return missions.Sum(m => player.Find(m) == null ? 0 : player.Find(m)["completed"].AsInt);
 		}
 	}
 }

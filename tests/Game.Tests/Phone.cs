@@ -38,8 +38,9 @@ namespace Game.Tests
 			_host.BeginOutputReadLine();
 		}
 
-		// A player past the first battle, in the village; edit changes the player's saved state ({items, name, ...}) first.
-		public static Phone InVillage(Action<JSONNode> edit = null)
+		// A player past the first battle, in the village; edit changes the player's saved state ({items, name, ...}) first,
+		// file the server's saved file ({players: [...]}).
+		public static Phone InVillage(Action<JSONNode> edit = null, Action<JSONNode> file = null)
 		{
 			var players = Path.Combine(Directory.CreateTempSubdirectory("server-").FullName, "players.json");
 			string dataPath;
@@ -56,6 +57,7 @@ namespace Game.Tests
 				}
 			}
 			edit?.Invoke(player);
+			file?.Invoke(saved);
 			File.WriteAllText(players, saved.ToString());
 			var phone = new Phone(NewServer(players), dataPath);
 			phone.WaitFor("ui.nav.team [button]");

@@ -111,9 +111,9 @@ namespace Game.Tests.Battle
 		}
 
 		[Fact]
-		public void GoalsCountUpAndAfterTheMainGoalTheFinishButtonEndsTheMissionInVictory()
+		public void GoalsCountUpAndAfterTheMainGoalTheFinishButtonEndsTheMissionInVictoryWhichKeepsItsCheckMark()
 		{
-			using var phone = Fort();
+			using var phone = Fort(again: true);
 			Dialog(phone, "I will wait in the boat.", "A tower still guards");
 			Assert.Equal("0/1 0/1", Goals(Dialog(phone, "A tower still guards", "coregame.tile.hero")));
 			Keys(phone, "U U R");
@@ -137,6 +137,7 @@ namespace Game.Tests.Battle
 			phone.Tap("splash.btn.green", then: "\"Turtle Bay\"");
 			phone.WaitFor("[Txt] \"" + gold + "\"");
 			Assert.Equal(1, Item(phone, 8)["completed"].AsInt);
+			Assert.Equal(2, phone.Tap("mission.map.icon.port.normal", then: "\"Old Fort\"").Count(l => l == "mission.marker.check"));
 			NoErrors(phone);
 		}
 

@@ -41,15 +41,15 @@ namespace Game.Tests.Battle
 			return phone;
 		}
 
-		// A level-1 player past missions 5 and 7 starts the Old Fort (mission 8) from the region map.
-		public static Phone Fort()
+		// A level-1 player past missions 5 and 7 (and 8 if again) starts the Old Fort (mission 8) from the region map.
+		public static Phone Fort(bool again = false)
 		{
 			var phone = Phone.InVillage(player => {
 				foreach (JSONNode item in player["items"]) {
 					var typeId = item["typeId"].AsInt;
 					if (typeId == 6 || typeId == 29) {
 						item["amount"] = 1;
-					} else if (typeId == 5 || typeId == 7) {
+					} else if (typeId == 5 || typeId == 7 || typeId == 8 && again) {
 						item["completed"] = 1;
 					}
 				}

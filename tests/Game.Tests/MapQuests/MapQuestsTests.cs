@@ -23,9 +23,9 @@ namespace Game.Tests.MapQuests
 		}
 
 		[Fact]
-		public void MissionPreviewLeadsToTeamSelectWhichPaysFoodAndStartsTheBattle()
+		public void MissionPreviewLeadsToTeamSelectWhichPaysFoodAndStartsTheBattleWithTheTeamsSkillsAndAllHeroesBonuses()
 		{
-			using var phone = Village();
+			using var phone = Village((103, "level", 1), (103, "tier", 1), (200, "level", 1), (100, "tier", 2), (206, "level", 3));
 			phone.Tap("ui.nav.map", then: "\"Turtle Bay\"");
 			phone.Tap("mission.map.icon.port.normal", then: "mission.marker.quest.normal [button]");
 			var preview = phone.Tap("mission.marker.quest.normal", then: "Find the chests hidden in the cave.");
@@ -35,13 +35,16 @@ namespace Game.Tests.MapQuests
 			phone.Tap("splash.btn.green", then: "[Txt] \"To team\"");
 			var team = phone.Tap("ui.btn.blue", then: "[Txt] \"Remove\"");
 			Assert.Contains("mission.banner.blue", team);
-			Assert.Contains("res.hero._100.small", team);
+			Assert.Contains("res.hero._103.small", team);
 			phone.Tap("Close", then: "ui.nav.fort [button]");
 
 			phone.Tap("mission.marker.quest.normal", then: "Find the chests hidden in the cave.");
 			phone.Tap("splash.btn.green", then: "[Txt] \"To battle\"");
-			phone.Tap("splash.btn.green", then: "coregame.zoom [button]");
+			var battle = phone.Tap("splash.btn.green", then: "coregame.zoom [button]");
 			Assert.Equal(27, Item(phone, 33)["amount"].AsInt);
+			Assert.Equal(new[] { "res.skill.heal.normal" }, battle.Where(l => l.StartsWith("res.skill.") && l != "res.skill.cap.normal"));
+			Assert.Equal("3", Battle.Play.Counts(battle));
+			Assert.Equal("[Txt] \"4\"", battle.SkipWhile(l => l != "coregame.attribute.armor").ElementAt(3));
 		}
 
 		[Fact]
@@ -82,21 +85,32 @@ namespace Game.Tests.MapQuests
 		}
 
 		[Fact]
-		public void JournalShowsTheUnlockedEntriesAndRatingsShowTheWeeksAndAllTime()
+		public void JournalShowsTheUnlockedEntriesAndRatingsRankTheWinsOfThisWeekLastWeekAndAllTime()
 		{
-			using var phone = Village();
+			long now = DateTimeOffset.UtcNow.ToUnixTimeSeconds(), week = 7 * 86400;
+			using var phone = Phone.InVillage(player => {
+				player["items"].AsArray.First(i => i["typeId"].AsInt == 5)["completed"] = 1;
+				player["wins"] = JSON.Parse($"[{now}, {now - 2 * week}]");
+			}, saved => saved["players"].Add(JSON.Parse(
+				$"{{\"userId\": \"2\", \"name\": \"Rival\", \"wins\": [{now - week}, {now - week}, {now - 2 * week}]}}")));
 			var journal = phone.Tap("ui.nav.shiplog", then: "[Txt] \"The hidden cave\"");
 			Assert.Contains("[Txt] \"I smell gold.\"", journal);
 			Assert.Contains("[Txt] \"The voyage begins\"", journal);
 			Assert.DoesNotContain("[Txt] \"The old fort\"", journal);
 
 			phone.Tap("tab-inactive", then: "[Txt] \"Pirate 1\"");
+			Until(phone, s => Rows(s) == "1 Pirate 1 1, 2 Rival 0");
 			phone.Tap("ui.btn.blue");
 			phone.Tap("[Btn]", 2);
-			Until(phone, s => !s.Contains("[Txt] \"Pirate 1\"") && !s.Contains("[Txt] \"Find me\""));
+			Until(phone, s => Rows(s) == "1 Rival 2, 2 Pirate 1 0");
 			Assert.Contains("1", phone.Log);
-			phone.Tap("[Btn]", 1, "[Txt] \"Pirate 1\"");
+			phone.Tap("[Btn]", 1);
+			Until(phone, s => Rows(s) == "1 Rival 3, 2 Pirate 1 2");
 		}
+
+		// The ratings' rows by place: "place name amount" (a row draws its amount, name, place).
+		static string Rows(List<string> s) => string.Join(", ", s.Select((l, i) => l is "[Txt] \"Pirate 1\"" or "[Txt] \"Rival\""
+			? string.Join(" ", new[] { s[i + 1], l, s[i - 1] }.Select(t => t[7..^1])) : null).Where(r => r != null).Order());
 
 		// A player in the village (mission 5 completed) whose items get the given values first.
 		static Phone Village(params (int typeId, string field, int value)[] set) =>
