@@ -75,7 +75,7 @@ namespace Game.Tests.Battle
 			Assert.Contains("ani.bulletfly", shot);
 			Assert.Contains("coregame.enemy.blue_range", shot);
 			Keys(phone, "R");
-			Assert.Equal("3/3", Goals(phone.WaitFor("The beach is ours!")));
+			Assert.Equal("3/3", Goals(phone.WaitFor("The battle for the beach is over.")));
 			NoErrors(phone);
 		}
 
@@ -104,7 +104,7 @@ namespace Game.Tests.Battle
 			Keys(phone, "U U");
 			Dialog(phone, "Tap a skill to use it in battle.");
 			Keys(phone, "U L U U L R U U R");
-			Dialog(phone, "The beach is ours!", "Victory!");
+			Dialog(phone, "The battle for the beach is over.", "Victory!");
 			Assert.Equal(10, Item(phone, 2)["amount"].AsInt);
 			Assert.Equal(10, Item(phone, 22)["amount"].AsInt);
 			NoErrors(phone);
@@ -128,8 +128,8 @@ namespace Game.Tests.Battle
 			Assert.Contains("ui.tutor.arrow", done);
 			Assert.Equal("0/1 1/1", Goals(done));
 			phone.Tap("ui.area.bubble");
-			phone.Tap("ui.nav.map", then: "The fort is ours!");
-			var victory = Dialog(phone, "The fort is ours!", "Victory!");
+			phone.Tap("ui.nav.map", then: "The battle for the fort is over.");
+			var victory = Dialog(phone, "The battle for the fort is over.", "Victory!");
 			var gold = Item(phone, 3)["amount"].AsInt;
 			Assert.Contains("[Txt] \"" + (gold - 500) + "\"", victory);
 			Assert.StartsWith("0/1 1/1", Goals(victory));
@@ -152,7 +152,7 @@ namespace Game.Tests.Battle
 			Dialog(phone, "Fire!");
 			Keys(phone, "U B U B U B");
 
-			var defeat = Dialog(phone, "The fort is ours!", "[Txt] \"Defeat\"");
+			var defeat = Dialog(phone, "The battle for the fort is over.", "[Txt] \"Defeat\"");
 			Assert.Equal(new[] { "[Txt] \"Shop\"", "[Txt] \"Team\"", "[Txt] \"To map\"" }, defeat.Where(l => l is "[Txt] \"To map\"" or "[Txt] \"Shop\"" or "[Txt] \"Team\"").OrderBy(l => l));
 			Assert.Contains("AppMetrica: event CompleteMission missionId=8, win=False", phone.Log);
 			Assert.Equal(0, Item(phone, 8)["completed"].AsInt);

@@ -160,6 +160,14 @@ namespace Game.Tests.Engine
 		}
 
 		[Fact]
+		public void CaveOwnerSpeaksOnTheTileEveryWayIntoSmugglersCavePasses()
+		{
+			var cave = System.IO.File.ReadAllText(System.IO.Path.Combine(TestEnv.Repo, "data", "server", "missions", "7.json"));
+			Assert.Equal("Who dares enter my cave?", new Battle(cave).Play("U").Shown.Last());
+			Assert.Equal("Who dares enter my cave?", new Battle(cave).Play("R", "U", "L").Shown.Last());
+		}
+
+		[Fact]
 		public void StatisticsReportCountersAndStatus()
 		{
 			var b = new Battle(Mission(new[] {"...."}, Hero(0, 0) + "," + Monster(10, 1, 0, ",\"health\":20"),

@@ -1,3 +1,4 @@
+using System.Linq;
 using library.amount;
 using library.amount.rewardAmount;
 using library.requirements;
@@ -55,6 +56,21 @@ namespace Game.Tests.State
 			Assert.Equal(new[] {1, 2}, ((RewardAmountValues) RewardAmount.FromJSON(JSON.Parse(@"{""type"":""values"",""values"":[1,2]}"))).Values);
 			Assert.Equal(2, ((RewardAmountChanced) RewardAmount.FromJSON(JSON.Parse(@"{""type"":""chanced"",""variants"":[{""chance"":50,""value"":1},{""chance"":50,""value"":9}]}"))).Variants.Count);
 			Assert.Equal(RewardAmountType.Interval, RewardAmount.FromJSON(JSON.Parse(@"{""type"":""interval"",""min"":1,""max"":3}")).GetRewardAmountType());
+		}
+
+		// The first days: missions 5 and 7 once each leave the player at level 1 (the Old Fort is offered), the fort
+		// (8) reaches level 2, and the cave's rope pays the Ship's (400) first level.
+		[Fact]
+		public void TutorialMissionsKeepLevelOneUntilTheFortAndTheCaveRopePaysTheShip()
+		{
+			var lib = JSON.Parse(System.IO.File.ReadAllText(System.IO.Path.Combine(TestEnv.Repo, "data", "lib", "lib.json")));
+			JSONNode Of(JSONNode list, int typeId) => list.First(i => i["typeId"].AsInt == typeId);
+			int Gives(int mission, int typeId, string end) => Of(Of(lib["item"], mission)["rewards"], typeId)[end].AsInt;
+			var level2 = lib["level"][1]["experience"].AsInt;
+
+			Assert.True(Gives(5, 1, "max") + Gives(7, 1, "max") < level2);
+			Assert.True(Gives(5, 1, "min") + Gives(7, 1, "min") + Gives(8, 1, "min") >= level2);
+			Assert.True(Gives(7, 24, "min") >= Of(Of(lib["item"], 400)["levels"][1]["cost"], 24)["amount"].AsInt);
 		}
 
 		[Fact]
