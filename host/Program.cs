@@ -68,8 +68,9 @@ public static class Program
 				break;
 			case "tap":
 				var parts = rest.Split(' ');
-				var n = parts.Length > 1 ? int.Parse(parts[parts.Length - 1]) : 1;
-				var name = parts.Length > 1 ? string.Join(" ", parts.Take(parts.Length - 1)) : rest;
+				var counted = parts.Length > 1 && int.TryParse(parts[parts.Length - 1], out _);
+				var n = counted ? int.Parse(parts[parts.Length - 1]) : 1;
+				var name = counted ? string.Join(" ", parts.Take(parts.Length - 1)) : rest;
 				var button = UnityEngine.Object.FindObjectsOfType<Transform>().Where(t => t.parent == null)
 					.SelectMany(Visible).Select(t => t.GetComponent<Selectable>())
 					.Where(s => s != null && s.name == name).Skip(n - 1).FirstOrDefault();

@@ -39,12 +39,12 @@ namespace Game.Tests
 		}
 
 		// A player past the first battle, in the village; edit changes the player's saved state ({items, name, ...}) first,
-		// file the server's saved file ({players: [...]}).
-		public static Phone InVillage(Action<JSONNode> edit = null, Action<JSONNode> file = null)
+		// file the server's saved file ({players: [...]}); data is the server's data folder.
+		public static Phone InVillage(Action<JSONNode> edit = null, Action<JSONNode> file = null, string data = null)
 		{
 			var players = Path.Combine(Directory.CreateTempSubdirectory("server-").FullName, "players.json");
 			string dataPath;
-			using (var first = new Phone(NewServer(players))) {
+			using (var first = new Phone(NewServer(players, data: data))) {
 				first.WaitFor("coregame.zoom [button]");
 				dataPath = first.DataPath;
 				first.Server.Stop();
@@ -59,14 +59,14 @@ namespace Game.Tests
 			edit?.Invoke(player);
 			file?.Invoke(saved);
 			File.WriteAllText(players, saved.ToString());
-			var phone = new Phone(NewServer(players), dataPath);
+			var phone = new Phone(NewServer(players, data: data), dataPath);
 			phone.WaitFor("ui.nav.team [button]");
 			return phone;
 		}
 
-		public static GameServer NewServer(string playersFile = null, int port = 0)
+		public static GameServer NewServer(string playersFile = null, int port = 0, string data = null)
 		{
-			var server = new GameServer(Path.Combine(TestEnv.Repo, "data"),
+			var server = new GameServer(data ?? Path.Combine(TestEnv.Repo, "data"),
 				playersFile ?? Path.Combine(Directory.CreateTempSubdirectory("server-").FullName, "players.json"));
 			server.Start(port);
 			return server;

@@ -36,6 +36,18 @@ namespace Game.Tests
 			}
 		}
 
+		// A copy of data/ that a test may change.
+		public static string CopyData()
+		{
+			var data = Directory.CreateTempSubdirectory("data-").FullName;
+			foreach (var file in Directory.GetFiles(Path.Combine(Repo, "data"), "*", SearchOption.AllDirectories)) {
+				var to = Path.Combine(data, Path.GetRelativePath(Path.Combine(Repo, "data"), file));
+				Directory.CreateDirectory(Path.GetDirectoryName(to));
+				File.Copy(file, to);
+			}
+			return data;
+		}
+
 		static string FindRepo()
 		{
 			var dir = AppContext.BaseDirectory;

@@ -94,7 +94,7 @@ namespace Game.Tests.Engine
 				+ Item("trap", 21, 2, 0, ",\"effect\":\"explosion\",\"action\":{\"type\":\"trap\",\"damage\":20}") + ","
 				+ Monster(10, 3, 1, ",\"health\":100,\"attack\":0"),
 				skills: "{\"action\":\"heal\",\"skillId\":201,\"amount\":1,\"params\":[10]},"
-					+ "{\"action\":\"kidd\",\"skillId\":202,\"amount\":1,\"params\":[0,2,3]},"
+					+ "{\"action\":\"kidd\",\"skillId\":202,\"amount\":1,\"params\":[5,2,3]},"
 					+ "{\"action\":\"detectMines\",\"skillId\":203,\"amount\":1,\"params\":[0,100,0,2]},"
 					+ "{\"action\":\"napalm\",\"skillId\":204,\"amount\":1,\"params\":[6,3,2]}"));
 
@@ -102,10 +102,11 @@ namespace Game.Tests.Engine
 			Assert.Equal(40, b.Ctx.Hero.Health);
 			b.Play("KI");
 			Assert.Equal(CharacterEffect.Stun, b.Char(10).Effect);
+			Assert.Equal(95, b.Char(10).Health);
 			b.Play("DE");
 			Assert.Contains("Mines detected: 1", b.Shown);
 			b.Play("NA", "R");
-			Assert.Equal(94, b.Char(10).Health);
+			Assert.Equal(89, b.Char(10).Health);
 			Assert.Equal(CharacterEffect.Ignite, b.Char(10).Effect);
 			Assert.Equal((1, 1), (b.Ctx.Hero.Location.X, b.Ctx.Hero.Location.Y));
 			b.Play("+201x3");

@@ -45,6 +45,16 @@ namespace Game.Tests.Engine
 		}
 
 		[Fact]
+		public void SlowMonsterKeepsItsAttackSpeedAfterWaitingOutOfReach()
+		{
+			var b = new Battle(Mission(new[] {"......"}, Hero(0, 0) + "," + Monster(10, 5, 0, ",\"health\":1000,\"attackSpeed\":2")));
+
+			b.Play("U", "B", "U", "B", "U", "B", "R", "R", "R", "R", "U", "B", "U", "B");
+
+			Assert.Equal(50 - 2 * 10, b.Ctx.Hero.Health);
+		}
+
+		[Fact]
 		public void PathFinderLeadsAroundWallsToAnAttackSpot()
 		{
 			var b = new Battle(Mission(new[] {".#.", ".#.", "..."}, Hero(0, 0) + "," + Monster(10, 2, 0)));

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Threading;
 using utils.SimpleJSON;
@@ -45,6 +46,23 @@ namespace Game.Tests.MapQuests
 			Assert.Equal(new[] { "res.skill.heal.normal" }, battle.Where(l => l.StartsWith("res.skill.") && l != "res.skill.cap.normal"));
 			Assert.Equal("3", Battle.Play.Counts(battle));
 			Assert.Equal("[Txt] \"4\"", battle.SkipWhile(l => l != "coregame.attribute.armor").ElementAt(3));
+		}
+
+		[Fact]
+		public void MissionWithNoAttemptCostGoesFromTeamSelectToBattle()
+		{
+			var data = TestEnv.CopyData();
+			var libFile = Path.Combine(data, "lib", "lib.json");
+			var lib = JSON.Parse(File.ReadAllText(libFile));
+			lib["item"].AsArray.First(i => i["typeId"].AsInt == 7)["attemptCost"] = new JSONArray();
+			File.WriteAllText(libFile, lib.ToString());
+			using var phone = Phone.InVillage(player => player["items"].AsArray.First(i => i["typeId"].AsInt == 5)["completed"] = 1, data: data);
+			phone.Tap("ui.nav.map", then: "\"Turtle Bay\"");
+			phone.Tap("mission.map.icon.port.normal", then: "mission.marker.quest.normal [button]");
+			phone.Tap("mission.marker.quest.normal", then: "Find the chests hidden in the cave.");
+
+			phone.Tap("splash.btn.green", then: "[Txt] \"To battle\"");
+			phone.Tap("splash.btn.green", then: "coregame.zoom [button]");
 		}
 
 		[Fact]

@@ -42,11 +42,24 @@ namespace Game.Tests.State
 			Assert.True(ReqChecker.CheckOk(Req(@"{""type"":""resource"",""typeId"":3,""amount"":{""type"":""fixed"",""amount"":500}}")));
 			Assert.False(ReqChecker.CheckOk(Req(@"{""type"":""resource"",""typeId"":3,""amount"":{""type"":""fixed"",""amount"":501}}")));
 			Assert.False(ReqChecker.CheckOk(Req(@"{""type"":""heroLevel"",""typeId"":100,""level"":{""type"":""fixed"",""amount"":2}}")));
+			Assert.True(ReqChecker.CheckOk(Req(@"{""type"":""hero"",""typeId"":100,""level"":{""type"":""fixed"",""amount"":1},""tier"":{""type"":""fixed"",""amount"":1}}")));
 
 			var twoHeroes = Req(@"{""type"":""heroLevelCount"",""level"":{""type"":""interval"",""min"":1},""count"":{""type"":""fixed"",""amount"":2}}");
 			Assert.False(ReqChecker.CheckOk(twoHeroes));
 			GameState.UpdateState(JSON.Parse(@"{""items"":[{""typeId"":101,""level"":1,""tier"":1}]}"));
 			Assert.True(ReqChecker.CheckOk(twoHeroes));
+		}
+
+		[Fact]
+		public void SkillsLastUpgradeHasItsCostAndRequirements()
+		{
+			var skill = GameState.OfTypeId<state.items.SSkill>(201);
+			GameState.UpdateState(JSON.Parse(@"{""items"":[{""typeId"":201,""level"":19},{""typeId"":3,""amount"":0}]}"));
+			BaseProp.Tick();
+
+			Assert.False(skill.IsMaxLevel.Get());
+			Assert.True(skill.IsNextLevelRejected.Get());
+			Assert.NotNull(skill.NextLevelMainReject.Get());
 		}
 
 		[Fact]

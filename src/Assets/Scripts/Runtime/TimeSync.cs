@@ -12,6 +12,7 @@ namespace system
 		public static IEnumerator SyncTime()
 		{
 			var times = new double[3];
+			var answered = 0;
 			for (int i = 0; i < 3; i++)
 			{
 				var time = utils.UnixTime.Microtime();
@@ -25,10 +26,11 @@ namespace system
 
 				var requestTime = Math.Round(r.ResultTime - time, 4);
 				times[i] = requestTime;
+				answered++;
 			}
 
 			var res = times.Aggregate((a, b) => a + b);
-			var diff = Math.Round(res / times.Length, 4);
+			var diff = answered == 0 ? 0 : Math.Round(res / answered, 4);
 			utils.UnixTime.AddShift(diff);
 		}
 
@@ -43,7 +45,7 @@ namespace system
 			{
 				const int secimeout = 30;
 
-				UnityWebRequest webRequest = new UnityWebRequest(Settings.Rpc.CurrentTimeUrl)
+				using UnityWebRequest webRequest = new UnityWebRequest(Settings.Rpc.CurrentTimeUrl)
 				{
 					useHttpContinue = false,
 					chunkedTransfer = false,
@@ -58,14 +60,13 @@ namespace system
 					try
 					{
 						var str = Encoding.UTF8.GetString(webRequest.downloadHandler.data);
-						ResultTime = double.Parse(str);
+						ResultTime = double.Parse(str, System.Globalization.CultureInfo.InvariantCulture);
+						_failed = false;
 					}
-					catch (UnityException)
+					catch (FormatException)
 					{
 						Debug.Log("RpcRequestError: json parsing fail");
 					}
-
-					_failed = false;
 				}
 			}
 		}

@@ -65,7 +65,7 @@ namespace ui.x.raw {
         }
 
         protected override void OnDestroy() {
-            _sprite.Destroy();
+            _sprite?.Destroy();
         }
 
         protected override void CreateProperties() {

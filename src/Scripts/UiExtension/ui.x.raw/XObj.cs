@@ -134,11 +134,11 @@ namespace ui.x.raw {
         public void Destroy() {
             //Recursively destroy all children
             TearDown();
-            Show.Destroy();
+            Show?.Destroy();
 
-            RealW.Destroy();
-            RealH.Destroy();
-            WorldMx.Destroy();
+            RealW?.Destroy();
+            RealH?.Destroy();
+            WorldMx?.Destroy();
 
             foreach (var dynamicNode in _dynamicNodes) {
                 dynamicNode.Destroy();

@@ -45,7 +45,7 @@ namespace state.items
                 (LangExtensions.Func<int, int, int, int, int, List<RejectEntry>>) ((aLvl, aTier, aHLvl, aGold, aTeamXp) =>
                 {
                     int nextLevel = aLvl + LevelOffset + 1;
-                    if (nextLevel >= SkillLevelManager.MaxLevel)
+                    if (nextLevel > SkillLevelManager.MaxLevel)
                     {
                         return null;
                     }

@@ -78,8 +78,10 @@ public static class GameState {
 
             try {
                 ((SBaseItem) Items[type]).UpdateFromJson(itemNode);
-            } catch (Exception) {
+            } catch (KeyNotFoundException) {
                 Debug.Log("Key not found " + type);
+            } catch (Exception e) {
+                Debug.LogError("Item " + type + " not updated: " + e);
             }
         }
 

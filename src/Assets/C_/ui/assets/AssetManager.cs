@@ -45,7 +45,7 @@ namespace ui.assets {
 
         private IEnumerator RequireLocal() {
             if (_localPacks.Contains("splash"))
-                yield return null;
+                yield break;
 
             var ext = Ui.Resolution.CurrentResolution() == ResolutionList.Xhd ? "xhd" : (Ui.Resolution.CurrentResolution() == ResolutionList.Xxhd ? "xxhd" : "xxxhd");
 
@@ -71,7 +71,10 @@ namespace ui.assets {
             if (!Directory.Exists(assetPath))
                 Directory.CreateDirectory(assetPath);
             
-            CheckExistence(localAtlasPath);
+            if (!CheckExistence(localAtlasPath)) {
+                progressHandler?.Invoke(progressSlice);
+                yield break;
+            }
 
             _packs.Add(packName);
             
@@ -84,7 +87,10 @@ namespace ui.assets {
                 var textureName = node["pack"].Value;
                 var texturePath = assetPath + textureName;
                 
-                CheckExistence(texturePath);
+                if (!CheckExistence(texturePath)) {
+                    progressHandler?.Invoke(progressPerEntry);
+                    continue;
+                }
                 var textureData = File.ReadAllBytes(texturePath);
                 
                 var texture = new Texture2D(2, 2);
@@ -150,10 +156,12 @@ namespace ui.assets {
             }
         }
 
-        private void CheckExistence(string localPath) {
+        private bool CheckExistence(string localPath) {
             if (!File.Exists(localPath)) {
                 Debug.LogWarning("Atlas not found: " + localPath);
+                return false;
             }
+            return true;
         }
         
         public static Sprite GetSprite(string path) {

@@ -33,8 +33,16 @@ namespace system.storage
 				using (var file = File.Open(path, System.IO.FileMode.Open))
 				{
 					var bf = new BinaryFormatter();
-					var o = bf.Deserialize(file);
-					_data = (Dictionary<string, object>) o;
+					try
+					{
+						var o = bf.Deserialize(file);
+						_data = (Dictionary<string, object>) o;
+					}
+					catch (System.Runtime.Serialization.SerializationException e)
+					{
+						Debug.Log("Local data unreadable, starting anew: " + e.Message);
+						_data = new Dictionary<string, object>();
+					}
 				}
 			}
 

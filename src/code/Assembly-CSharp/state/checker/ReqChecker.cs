@@ -43,7 +43,7 @@ public static partial class ReqChecker {
     }
 
     public static bool CheckSingleOk(RequirementsItem item) {
-        return !CheckAny<RejectEntry>(item, false).Rejected;
+        return CheckAny<RejectEntry>(item, false)?.Rejected != true;
     }
 
 

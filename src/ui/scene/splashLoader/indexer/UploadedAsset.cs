@@ -15,7 +15,7 @@ namespace ui.scene.splashLoader.indexer {
         }
 
         public IEnumerator Download(double progressSlice, Action<double> progressHandler) {
-            var www = new UnityEngine.WWW(_remoteUrl);
+            using var www = new UnityEngine.WWW(_remoteUrl);
             
             double sliceValue = 0;
             while (!www.isDone) {
@@ -25,6 +25,12 @@ namespace ui.scene.splashLoader.indexer {
                 yield return null;
             }
             
+            if (www.error != null) {
+                UnityEngine.Debug.LogWarning("Asset not downloaded: " + _remoteUrl + ": " + www.error);
+                progressHandler(progressSlice - sliceValue);
+                yield break;
+            }
+
             var fileDirPath = Path.GetDirectoryName(_fileLocalPath);
             if (!Directory.Exists(fileDirPath))
                 Directory.CreateDirectory(fileDirPath);

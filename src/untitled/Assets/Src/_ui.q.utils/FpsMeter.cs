@@ -39,7 +39,10 @@ namespace ui.q.utils
 
             var count = _newest > _oldest ? _newest - _oldest : _newest + _times.Length - _oldest;
             var duration = _times[_newest] - _times[_oldest];
-            Fps.Set((int) (count / duration));
+            if (duration > 0)
+            {
+                Fps.Set((int) (count / duration));
+            }
         }
     }
 }

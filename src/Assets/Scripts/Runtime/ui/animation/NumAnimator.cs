@@ -17,6 +17,7 @@ namespace ui.animation
 				var passed = Time.time - now;
 				if (passed > duration)
 				{
+					target.Y.Set(to);
 					Ticker.OnTick -= onTick;
 					return;
 				}

@@ -109,6 +109,7 @@ namespace ui.layout.windows {
 							.Select(DrawTeamMember).ToArray()
 					]
 				],
+				cost == null ? Btn.AlwaysGreen(L.Btn.Tobattle, () => { RpcLock.StartMission(mission.TypeId); }, 160).Tag("mission_wnd_start") :
 				Btn.GreenWithCost(L.Btn.Tobattle, cost.NumValue.Map(v => v >= amount),
 					() => { RpcLock.StartMission(mission.TypeId); },
 					() => { },

@@ -28,11 +28,11 @@ namespace ui.x.prop {
 		protected int ModifiedParents;
 
 		protected BaseProp() {
-			Count++;
+			System.Threading.Interlocked.Increment(ref Count);
 		}
 
 		~BaseProp() {
-			Count--;
+			System.Threading.Interlocked.Decrement(ref Count);
 		}
 
 		public static void PrintCount() {
@@ -193,6 +193,9 @@ namespace ui.x.prop {
 				}
 			}
 			_children.Clear();
+
+			Watchers.Remove(this);
+			Roots.Remove(this);
 		}
 
 		protected static void AddRoot(BaseProp root) {

@@ -19,6 +19,7 @@ namespace ui.x.raw {
 		
 		private Prop<UnityEngine.Sprite> _sprite;
 		private readonly AVar<int> _frame;
+		private Action _tick;
 
 		public XAni(Prop<bool> show, AniConfig config,
 			Layout layout, Anchor anchor, double x, double y, double scaleX, double scaleY, double angle, double opacity, int z, 
@@ -42,7 +43,8 @@ namespace ui.x.raw {
 		}
 
 		protected override void OnDestroy() {
-			_sprite.Destroy();
+			Ticker.OnTick -= _tick;
+			_sprite?.Destroy();
 		}
 
 		protected override void CreateProperties() {
@@ -71,6 +73,7 @@ namespace ui.x.raw {
 				}
 			};
 			Ticker.OnTick += handler;
+			_tick = handler;
 			
 			_sprite = AFunc<UnityEngine.Sprite>.Of(_assetKey, _frame, delegate(string input, int ix) {
 				if (String.IsNullOrEmpty(input) || ix < 0) {

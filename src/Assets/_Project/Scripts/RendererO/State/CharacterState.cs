@@ -59,9 +59,10 @@ namespace coregame.renderer.state {
                     if (effect == CharacterEffect.Ignite) {
                         _boost = C.ImgAnchored("coregame.attribute.burn", Anchor.LeftTop, 800);
                     }
+
+                    result.Then(M.Create(Frame, _boost));
                 }
 
-                result.Then(M.Create(Frame, _boost));
                 _currentEffect = effect;
             }
 

@@ -122,6 +122,13 @@ namespace ui.scene.splashLoader {
             UnityEngine.Debug.Log("Start download indexer  at " + UnityEngine.Time.realtimeSinceStartup);
             var www = new UnityEngine.WWW(url);
             yield return www;
+            while (www.error != null) {
+                UnityEngine.Debug.Log("Index download failed, trying again: " + www.error);
+                www.Dispose();
+                yield return new UnityEngine.WaitForSeconds(1);
+                www = new UnityEngine.WWW(url);
+                yield return www;
+            }
             if (www.error == null) {
                 string result = System.Text.Encoding.UTF8.GetString(www.bytes);
                 File.WriteAllText(localPath, result);

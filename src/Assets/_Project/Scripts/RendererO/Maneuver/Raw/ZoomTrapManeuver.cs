@@ -11,6 +11,7 @@ namespace coregame.renderer.maneuver.raw {
         protected override bool Execute() {
             var scale = ElapsedTime * 3;
             var result = scale > 1;
+            if (result) scale = 1;
             _trap.ScaleX.Set(scale);
             _trap.ScaleY.Set(scale);
             return result;

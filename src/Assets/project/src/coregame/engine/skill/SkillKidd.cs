@@ -32,7 +32,7 @@ namespace coregame.engine.skill
                 foreach (Monster monster in tile.MapObjects.FilterTypes<Monster>())
                 {
                     result.Then(monster.AddBoost(new BoostStun(_duration), ctx)).Then(ctx.Renderer
-                        .ShowEffect(new AniEffect("ani.stun"), monster.Location));
+                        .ShowEffect(new AniEffect("ani.stun"), monster.Location)).Then(monster.IncreaseHp(-_damage, ctx));
                 }
             }
 

@@ -175,7 +175,7 @@ namespace coregame.engine.mapobject.impl {
 
             if (GetMapObjectType() == MapObjectType.Hero) {
                 var delta = Health - oldHealth;
-                ctx.StatisticsManager.AddMany(delta > 0 ? "gain_hp" : "lose_hp", delta);
+                ctx.StatisticsManager.AddMany(delta > 0 ? "gain_hp" : "lose_hp", Math.Abs(delta));
             }
 
             if (!IsAlive()) {

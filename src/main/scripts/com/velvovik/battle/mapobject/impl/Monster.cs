@@ -85,6 +85,7 @@ namespace coregame.engine.mapobject.impl {
                     _attackPoints -= attackSpeed;
                     return new ActionOpenMap(0, Location).Apply(ctx).Then(new AttackAction(this, ctx.Hero).Apply(ctx));
                 }
+                _attackPoints -= 100; // ready but out of reach: the turn adds no points
             }
 
             return ctx.Renderer.Empty(); // Do nothing
