@@ -97,7 +97,7 @@ namespace UnityEngine.Networking
 	{
 	}
 
-	public class UnityWebRequest : IDisposable
+	public class UnityWebRequest
 	{
 		public const string kHttpVerbGET = "GET";
 		public const string kHttpVerbPOST = "POST";
@@ -133,13 +133,6 @@ namespace UnityEngine.Networking
 		public bool isHttpError { get; private set; }
 
 		public bool isNetworkError { get; private set; }
-
-		// Lets go of the handlers and their buffers.
-		public void Dispose()
-		{
-			uploadHandler = null;
-			downloadHandler = null;
-		}
 
 		public void SetRequestHeader(string name, string value)
 		{

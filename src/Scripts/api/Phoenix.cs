@@ -54,7 +54,7 @@ namespace api {
 				body.Add("secret", LocalStorage.Secret);
 			}
 
-			using var webRequest = new UnityWebRequest(Settings.Rpc.Url) {
+			var webRequest = new UnityWebRequest(Settings.Rpc.Url) {
 				useHttpContinue = false,
 				chunkedTransfer = false,
 				timeout = Timeout,

@@ -57,6 +57,7 @@ namespace Game.Tests.Start
 			var file = Path.Combine(dataPath, "data.dt");
 			var bytes = File.ReadAllBytes(file);
 			File.WriteAllBytes(file, bytes[..(bytes.Length / 2)]);
+			File.WriteAllBytes(Path.Combine(dataPath, "playerData.dat"), bytes[..(bytes.Length / 2)]);
 
 			using var phone = new Phone(server, dataPath);
 			phone.WaitFor("coregame.zoom [button]");

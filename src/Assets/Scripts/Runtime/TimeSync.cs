@@ -45,7 +45,7 @@ namespace system
 			{
 				const int secimeout = 30;
 
-				using UnityWebRequest webRequest = new UnityWebRequest(Settings.Rpc.CurrentTimeUrl)
+				UnityWebRequest webRequest = new UnityWebRequest(Settings.Rpc.CurrentTimeUrl)
 				{
 					useHttpContinue = false,
 					chunkedTransfer = false,

@@ -27,7 +27,15 @@ namespace playerData
 			using (var file = File.Open(path, System.IO.FileMode.Open))
 			{
 				var bf = new BinaryFormatter();
-				return (PlayerData) bf.Deserialize(file);
+				try
+				{
+					return (PlayerData) bf.Deserialize(file);
+				}
+				catch (System.Runtime.Serialization.SerializationException e)
+				{
+					Debug.Log("Old player data unreadable: " + e.Message);
+					return null;
+				}
 			}
 		}
 	}

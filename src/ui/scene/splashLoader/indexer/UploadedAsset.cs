@@ -15,7 +15,7 @@ namespace ui.scene.splashLoader.indexer {
         }
 
         public IEnumerator Download(double progressSlice, Action<double> progressHandler) {
-            using var www = new UnityEngine.WWW(_remoteUrl);
+            var www = new UnityEngine.WWW(_remoteUrl);
             
             double sliceValue = 0;
             while (!www.isDone) {
@@ -27,6 +27,7 @@ namespace ui.scene.splashLoader.indexer {
             
             if (www.error != null) {
                 UnityEngine.Debug.LogWarning("Asset not downloaded: " + _remoteUrl + ": " + www.error);
+                www.Dispose();
                 progressHandler(progressSlice - sliceValue);
                 yield break;
             }

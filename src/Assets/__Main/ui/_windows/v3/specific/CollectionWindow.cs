@@ -107,7 +107,7 @@ namespace ui.layout.windows {
     private XObj CurrentBonuses() {
       return X.VDiv(U.Parent, null, null, 0, 0, 8, 0, 12)
           ._(Txt.Accent(L.Wnd.Collection.Bonuses.Current))
-          ._(_collection.CurLevelBonuses.MapNode(_ => BonusListLight(_collection.CurLevelBonuses, false)))
+          ._(BonusListLight(_collection.CurLevelBonuses, false))
       ;
     }
 
