@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Threading;
 using utils.SimpleJSON;
@@ -41,9 +42,17 @@ namespace Game.Tests.Battle
 			return phone;
 		}
 
-		// A level-1 player past missions 5 and 7 (and 8 if again) starts the Old Fort (mission 8) from the region map.
+		// A level-1 player past missions 5 and 7 (and 8 if again: then the win gives at most 99 xp, so that its random xp
+		// never reaches level 2) starts the Old Fort (mission 8) from the region map.
 		public static Phone Fort(bool again = false)
 		{
+			string data = null;
+			if (again) {
+				data = TestEnv.CopyData();
+				var lib = JSON.Parse(File.ReadAllText(Path.Combine(data, "lib", "lib.json")));
+				lib["item"].AsArray.First(i => i["typeId"].AsInt == 8)["rewards"].AsArray.First(r => r["typeId"].AsInt == 1)["max"] = 99;
+				File.WriteAllText(Path.Combine(data, "lib", "lib.json"), lib.ToString());
+			}
 			var phone = Phone.InVillage(player => {
 				foreach (JSONNode item in player["items"]) {
 					var typeId = item["typeId"].AsInt;
@@ -53,7 +62,7 @@ namespace Game.Tests.Battle
 						item["completed"] = 1;
 					}
 				}
-			});
+			}, data: data);
 			phone.Tap("ui.nav.map", then: "\"Turtle Bay\"");
 			phone.Tap("mission.map.icon.port.normal", then: "mission.marker.patrol.normal [button]");
 			phone.Tap("mission.marker.patrol.normal", then: "Destroy the tower that guards the fort.");

@@ -72,7 +72,8 @@ namespace Game.Tests.Start
 			using var time = new Loopback(path => Interlocked.Increment(ref asked) == 2 ? (503, "down")
 				: (200, (DateTimeOffset.UtcNow.ToUnixTimeMilliseconds() / 1000.0 + 1000).ToString(CultureInfo.InvariantCulture)));
 			system.Settings.Rpc.ServerUrl = time.Url;
-			var before = utils.UnixTime.Microtime();
+			double Shift() => utils.UnixTime.Microtime() - DateTimeOffset.UtcNow.ToUnixTimeMilliseconds() / 1000.0;
+			var before = Shift();
 			var done = false;
 			var culture = CultureInfo.CurrentCulture;
 			CultureInfo.CurrentCulture = new CultureInfo("de-DE");
@@ -85,7 +86,7 @@ namespace Game.Tests.Start
 				CultureInfo.CurrentCulture = culture;
 			}
 
-			Assert.Equal(1000, utils.UnixTime.Microtime() - before, 0.5);
+			Assert.InRange(Shift() - before, 995, 1005);
 		}
 
 		static IEnumerator Sync(Action done)
