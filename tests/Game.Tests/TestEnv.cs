@@ -36,14 +36,20 @@ namespace Game.Tests
 			}
 		}
 
-		// A copy of data/ that a test may change.
-		public static string CopyData()
+		// A copy of data/ that a test may change; editLib changes its library (lib/lib.json) first.
+		public static string CopyData(Action<JSONNode> editLib = null)
 		{
 			var data = Directory.CreateTempSubdirectory("data-").FullName;
 			foreach (var file in Directory.GetFiles(Path.Combine(Repo, "data"), "*", SearchOption.AllDirectories)) {
 				var to = Path.Combine(data, Path.GetRelativePath(Path.Combine(Repo, "data"), file));
 				Directory.CreateDirectory(Path.GetDirectoryName(to));
 				File.Copy(file, to);
+			}
+			if (editLib != null) {
+				var libFile = Path.Combine(data, "lib", "lib.json");
+				var lib = JSON.Parse(File.ReadAllText(libFile));
+				editLib(lib);
+				File.WriteAllText(libFile, lib.ToString());
 			}
 			return data;
 		}

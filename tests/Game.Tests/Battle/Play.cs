@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using System.Threading;
 using utils.SimpleJSON;
@@ -46,13 +45,8 @@ namespace Game.Tests.Battle
 		// never reaches level 2) starts the Old Fort (mission 8) from the region map.
 		public static Phone Fort(bool again = false)
 		{
-			string data = null;
-			if (again) {
-				data = TestEnv.CopyData();
-				var lib = JSON.Parse(File.ReadAllText(Path.Combine(data, "lib", "lib.json")));
-				lib["item"].AsArray.First(i => i["typeId"].AsInt == 8)["rewards"].AsArray.First(r => r["typeId"].AsInt == 1)["max"] = 99;
-				File.WriteAllText(Path.Combine(data, "lib", "lib.json"), lib.ToString());
-			}
+			var data = again ? TestEnv.CopyData(lib =>
+				lib["item"].AsArray.First(i => i["typeId"].AsInt == 8)["rewards"].AsArray.First(r => r["typeId"].AsInt == 1)["max"] = 99) : null;
 			var phone = Phone.InVillage(player => {
 				foreach (JSONNode item in player["items"]) {
 					var typeId = item["typeId"].AsInt;

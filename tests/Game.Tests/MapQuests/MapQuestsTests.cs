@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using System.Threading;
 using utils.SimpleJSON;
@@ -51,11 +50,7 @@ namespace Game.Tests.MapQuests
 		[Fact]
 		public void MissionWithNoAttemptCostGoesFromTeamSelectToBattle()
 		{
-			var data = TestEnv.CopyData();
-			var libFile = Path.Combine(data, "lib", "lib.json");
-			var lib = JSON.Parse(File.ReadAllText(libFile));
-			lib["item"].AsArray.First(i => i["typeId"].AsInt == 7)["attemptCost"] = new JSONArray();
-			File.WriteAllText(libFile, lib.ToString());
+			var data = TestEnv.CopyData(lib => lib["item"].AsArray.First(i => i["typeId"].AsInt == 7)["attemptCost"] = new JSONArray());
 			using var phone = Phone.InVillage(player => player["items"].AsArray.First(i => i["typeId"].AsInt == 5)["completed"] = 1, data: data);
 			phone.Tap("ui.nav.map", then: "\"Turtle Bay\"");
 			phone.Tap("mission.map.icon.port.normal", then: "mission.marker.quest.normal [button]");
