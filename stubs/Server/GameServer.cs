@@ -1,4 +1,4 @@
-// Stand-in for the game server: HTTP on loopback and the Phoenix protocol (see src/Scripts/api/Phoenix.cs).
+// Stand-in for the game server: HTTP on loopback and the Phoenix protocol (see src/api/Phoenix.cs).
 // POST /rpc answers the calls of api.R; GET /time the unix seconds; GET /assets/index.json (?v= its hash) and
 // /assets/files/<path> the downloadable assets (every file of the data folder but server/).
 // processPayment refuses: the store is unpaid here. Only a test's own call (PayForTest) lets a store receipt pay.
