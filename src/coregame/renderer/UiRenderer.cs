@@ -163,13 +163,13 @@ namespace coregame.renderer {
 
         public IChainable InvalidHeroMove(Character hero, int x, int y) {
             var heroFrame = _mapObjects[hero.Id].GetRoot();
-            return M.MoveToTile(heroFrame, x, y, 0.22, Easing.InvalidMove);
+            return M.MoveToTile(heroFrame, x, y, Conf.Duration.HeroMove, Easing.InvalidMove);
         }
         
         public IChainable HeroMove(Character hero, Tile destination) {
             var heroFrame = _mapObjects[hero.Id].GetRoot();
-            return M.Empty().WhenAll(new []{ M.MoveToTile(heroFrame, destination.X, destination.Y, 0.22)
-                , M.MoveCenter(_fieldController, destination.X * Conf.TileSize, destination.Y * Conf.TileSize, 0.22) });
+            return M.Empty().WhenAll(new []{ M.MoveToTile(heroFrame, destination.X, destination.Y, Conf.Duration.HeroMove)
+                , M.MoveCenter(_fieldController, destination.X * Conf.TileSize, destination.Y * Conf.TileSize, Conf.Duration.HeroMove) });
         }
 
         public IChainable CameraMove(int targetX, int targetY) {
@@ -182,7 +182,7 @@ namespace coregame.renderer {
                 return M.Empty();
             }
             var root = _mapObjects[enemy.Id].GetRoot();
-            return M.MoveToTile(root, destination.X, destination.Y, 0.2);
+            return M.MoveToTile(root, destination.X, destination.Y, Conf.Duration.EnemyMove);
         }
 
         public IChainable SkipFrames(int count) {
@@ -190,19 +190,19 @@ namespace coregame.renderer {
         }
 
         public IChainable Attack(Tile from, Tile to, Damage damage, bool ranged) {
-            var time = 12;
+            var fps = Conf.DefaultFps;
             if (ranged) {
-                var bullet = C.Ani("ani.bulletfly", time, from.X, from.Y);
+                var bullet = C.Ani("ani.bulletfly", fps, from.X, from.Y);
                 bullet.Angle.Set(Math.Atan2(to.Y - from.Y, to.X - from.X) * 180 / Math.PI);
-                var hit = C.Ani("ani.hitbullet", time, to.X, to.Y);
+                var hit = C.Ani("ani.hitbullet", fps, to.X, to.Y);
                 return M.Create(_root, bullet)
-                        .Fork(M.MoveToTile(bullet, to.X, to.Y, 0.25)
+                        .Fork(M.MoveToTile(bullet, to.X, to.Y, Conf.Duration.Attack)
                             .Fork(M.Create(_root, hit))
                             .Fork(DamageText.Damage(_root, damage, to))
                         );
             }
             else {
-                var hit = C.Ani("ani.slash", time, (from.X + to.X) / 2d, (from.Y + to.Y) / 2d);
+                var hit = C.Ani("ani.slash", fps, (from.X + to.X) / 2d, (from.Y + to.Y) / 2d);
                 hit.Angle.Set(Math.Atan2(to.Y - from.Y, to.X - from.X) * 180 / Math.PI - 45);
                 return M.Create(_root, hit)
                     .Fork(DamageText.Damage(_root, damage, to))
@@ -229,17 +229,16 @@ namespace coregame.renderer {
             if (effect is SimpleEffect simpleEffect) {
                 var type = simpleEffect.type;
                 if (type == engine.effect.EffectType.Heal) {
-                    return M.Create(_root, C.Ani("ani.heal", 12, where.X, where.Y));
+                    return M.Create(_root, C.Ani("ani.heal", Conf.HealFps, where.X, where.Y));
                 }
 
                 if (type == engine.effect.EffectType.Explosion) {
-                    return M.Create(_root, C.Ani("ani.blast", 12, where.X, where.Y))
+                    return M.Create(_root, C.Ani("ani.blast", Conf.BlastFps, where.X, where.Y))
                         .Then(M.Wait(0.22));
                 }
             }
             else if (effect is AniEffect aniEffect) {
-                var assetKey = aniEffect.AssetKey;
-                return M.Create(_root, C.Ani(assetKey, 12, where.X, where.Y));
+                return M.Create(_root, C.Ani(aniEffect.AssetKey, Conf.DefaultFps, where.X, where.Y));
             }
             else if (effect is HealTextEffect healTextEffect) {
                 return DamageText.Heal(_root, healTextEffect.Value, where);

@@ -122,13 +122,11 @@ namespace coregame.engine.ctx
 		}
 
 		public bool RandomBool(double probabilityPercent) {
-			var bound = _rnd.Next();
-			return bound < probabilityPercent / 100 * Int32.MaxValue;
+			return _rnd.Next() < probabilityPercent / 100 * Int32.MaxValue;
 		}
 
 		public bool RandomBool(int probabilityPercent) {
-			var bound = _rnd.Next() % 100;
-			return bound < probabilityPercent;
+			return _rnd.Next() % 100 < probabilityPercent;
 		}
 
 		public Tile GetTileOrNullAt(int x, int y)

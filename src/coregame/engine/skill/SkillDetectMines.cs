@@ -8,17 +8,17 @@ namespace coregame.engine.skill
 {
     public class SkillDetectMines : Skill
     {
-        private readonly int _perc1;
-        private readonly int _perc2;
-        private readonly int _perc3;
+        private readonly int _smallPercent;
+        private readonly int _bigPercent;
+        private readonly int _criticPercent;
         private readonly int _radius;
 
         public SkillDetectMines(JSONNode config) : base(config)
         {
             var pars = config["params"].AsArray;
-            _perc1 = pars[0].AsInt;
-            _perc2 = pars[1].AsInt;
-            _perc3 = pars[2].AsInt;
+            _smallPercent = pars[0].AsInt;
+            _bigPercent = pars[1].AsInt;
+            _criticPercent = pars[2].AsInt;
             _radius = pars[3].AsInt;
         }
 
@@ -28,7 +28,7 @@ namespace coregame.engine.skill
         {
             IChainable result = ctx.Renderer.Empty();
 
-            bool critic = ctx.RandomBool(_perc3);
+            bool critic = ctx.RandomBool(_criticPercent);
             var center = ctx.Hero.Location;
             if (critic)
             {
@@ -43,7 +43,7 @@ namespace coregame.engine.skill
                 return result;
             }
 
-            bool big = ctx.RandomBool(_perc2);
+            bool big = ctx.RandomBool(_bigPercent);
             if (big)
             {
                 int count = ctx.PathFinder.GetTilesInSquare(center, _radius)
@@ -55,7 +55,7 @@ namespace coregame.engine.skill
                 return result;
             }
 
-            bool small = ctx.RandomBool(_perc1);
+            bool small = ctx.RandomBool(_smallPercent);
             if (small)
             {
                 bool found = ctx.PathFinder.GetTilesInSquare(center, _radius)

@@ -21,8 +21,7 @@ namespace coregame.engine.skill
 
         public IChainable ProcessUseSkillInput(SkillType skillType, Context ctx)
         {
-            Skill skill = _skills[skillType];
-            return skill.Apply(ctx);
+            return _skills[skillType].Apply(ctx);
         }
 
         public void BuySkill(PlayerInput input, Context ctx)

@@ -23,8 +23,7 @@ namespace coregame.renderer.maneuver {
             var flag = Execute();
             if (flag) {
                 foreach (var maneuver in Children) {
-                    var flag2 = maneuver.Activate(time, storage);
-                    if (!flag2) {
+                    if (!maneuver.Activate(time, storage)) {
                         storage.Add(maneuver);
                     }
                 }

@@ -20,7 +20,7 @@ namespace coregame.renderer.state {
         protected override IChainable ShowContent() {
             var character = (engine.mapobject.impl.Character) MapObject;
             Content = C.ImgTiled(character.AssetKeyCharacter, 0, 0, 600);
-            IChainable chainable = M.Create(Frame, Content)
+            return M.Create(Frame, Content)
                                     .Then(AddAttr("coregame.attribute.armor", Anchor.LeftBottom, character.Armor,
                                          _armor))
                                     .Then(AddAttr("coregame.attribute.health", Anchor.RightBottom, character.Health,
@@ -28,7 +28,6 @@ namespace coregame.renderer.state {
                                     .Then(AddAttr("coregame.attribute.attack", Anchor.RightTop, character.Damage,
                                          _attack))
                                     .Then(SetEffect(character.Effect));
-            return chainable;
         }
 
         public override IChainable Update() {
@@ -47,8 +46,7 @@ namespace coregame.renderer.state {
             var result = M.Empty();
             if (effect != _currentEffect) {
                 if (_currentEffect != CharacterEffect.None) {
-                    var copy = _boost;
-                    result.Then(M.Destroy(copy));
+                    result.Then(M.Destroy(_boost));
                 }
 
                 if (effect != CharacterEffect.None) {

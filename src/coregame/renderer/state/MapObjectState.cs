@@ -67,10 +67,10 @@ namespace coregame.renderer.state {
         }
 
         protected IChainable AddAttr(string baseAssetKey, Anchor anchor, int curValue, AVar<int> value) {
-            var object1 = C.ImgAnchored(baseAssetKey, anchor, 800);
+            var attrBase = C.ImgAnchored(baseAssetKey, anchor, 800);
             value.Set(curValue);
-            var object2 = C.AttrText(value.CastToT(), 1000);
-            return M.Create(Frame, object1).Then(M.Create(object1, object2));
+            var attrValue = C.AttrText(value.CastToT(), 1000);
+            return M.Create(Frame, attrBase).Then(M.Create(attrBase, attrValue));
         }
     }
 }

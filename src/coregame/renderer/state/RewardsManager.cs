@@ -19,13 +19,12 @@ namespace coregame.renderer.state {
             var centerY = -ui.resolution.Ui.ScreenHeight / 2d + 50d;
             var newX = centerX - _root.ScreenX;
             var newY = centerY - _root.ScreenY;
-            var result = M.Create(_root, reward)
+            return M.Create(_root, reward)
                           .Then(M.Move(reward, newX, newY, 1.0))
                           .Then(M.Lambda(() => {
                               reward.TryDestroy();
                               _active.Remove(reward);
                           }));
-            return result;
         }
 
         public void DestroyAll() {

@@ -46,13 +46,13 @@ namespace coregame.renderer.state {
                     var fog = _fogElements[x, y] = C.ImgTiled(_fogKeys[x, y], x, y, 1200);
                     _fogged[x, y] = true;
                     chainable.Fork(
-                        new WaitManeuver(UnityEngine.Random.value * 0.3)
+                        new WaitManeuver(UnityEngine.Random.value * Conf.Duration.SpawnField)
                            .Then(new CreateElementManeuver(_root, fog))
                     );
                 }
             }
 
-            return chainable.Then(new WaitManeuver(0.3));
+            return chainable.Then(new WaitManeuver(Conf.Duration.SpawnField));
         }
 
         public IChainable RemoveFog(int x, int y) {
@@ -63,7 +63,7 @@ namespace coregame.renderer.state {
             _fogged[x, y] = false;
             var baseElement = _baseElements[x, y] = C.ImgTiled(_baseKeys[x, y], x, y, 200);
             return M.Create(_root, baseElement)
-                    .Then(M.Wait(UnityEngine.Random.value * 0.1))
+                    .Then(M.Wait(UnityEngine.Random.value * Conf.Duration.OpenFog))
                     .Then(M.Destroy(_fogElements[x, y]));
         }
     }

@@ -25,8 +25,7 @@ namespace coregame.engine.action.impl
 
 		public override IChainable Apply(Context ctx)
 		{
-			var pathFinder = ctx.PathFinder;
-			var tiles = pathFinder.GetTilesInSquare(_location ?? ctx.Hero.Location, _radius);
+			var tiles = ctx.PathFinder.GetTilesInSquare(_location ?? ctx.Hero.Location, _radius);
 			IChainable actionChainable = ctx.Renderer.Empty();
 			foreach (var tile in tiles) {
 				if (!tile.FogOfWar) {

@@ -8,6 +8,7 @@ using coregame.model;
 using coregame.engine.tile;
 using utils.SimpleJSON;
 using utils.lang;
+using state;
 
 namespace coregame.engine.mapobject.impl {
     public class Hero : Character {
@@ -100,35 +101,35 @@ namespace coregame.engine.mapobject.impl {
         }
 
         protected int GetBaseMaxHealth() {
-            return (int) (50 + (_stamina - 20) * 3 + ((Level - 1) * (Level - 1) * 2) + 0.5d) + (int)_passiveBonuses.GetOrDefault(44, 0);
+            return (int) (50 + (_stamina - 20) * 3 + ((Level - 1) * (Level - 1) * 2) + 0.5d) + (int)_passiveBonuses.GetOrDefault(PermanentId.BonusHealth, 0);
         }
 
         protected override int GetBaseAttack() {
-            return (int) ((Level + _agility + _strength * 3 - 40) * AttackSpeed + 0.5) + (int)_passiveBonuses.GetOrDefault(45, 0);
+            return (int) ((Level + _agility + _strength * 3 - 40) * AttackSpeed + 0.5) + (int)_passiveBonuses.GetOrDefault(PermanentId.BonusAttack, 0);
         }
 
         protected override int GetBaseArmor() {
-            return (int) (_agility * Level * (_agility * 1.2 / (_agility + 400 + 85 * Level)) + 0.5) + (int)_passiveBonuses.GetOrDefault(46, 0);
+            return (int) (_agility * Level * (_agility * 1.2 / (_agility + 400 + 85 * Level)) + 0.5) + (int)_passiveBonuses.GetOrDefault(PermanentId.BonusArmor, 0);
         }
 
         protected override int GetBaseIgnoreArmor() {
-            return (int) (_agility * Level * (_agility * 1.5 / (_agility + 400 + 85 * Level)) + 0.5) + (int)_passiveBonuses.GetOrDefault(51, 0);
+            return (int) (_agility * Level * (_agility * 1.5 / (_agility + 400 + 85 * Level)) + 0.5) + (int)_passiveBonuses.GetOrDefault(PermanentId.BonusIgnoreArmor, 0);
         }
 
         protected override double GetBaseCritPercent() {
-            return (2 + _agility / 14.0) * 0.01 + _passiveBonuses.GetOrDefault(47, 0);
+            return (2 + _agility / 14.0) * 0.01 + _passiveBonuses.GetOrDefault(PermanentId.BonusCritPercent, 0);
         }
 
         protected override double GetBaseAntiCritPercent() {
-            return (2 + _agility / 21.0) * 0.01 + _passiveBonuses.GetOrDefault(49, 0);
+            return (2 + _agility / 21.0) * 0.01 + _passiveBonuses.GetOrDefault(PermanentId.BonusAntiCritPercent, 0);
         }
 
         protected override double GetBaseDodge() {
-            return (2 + _agility / 14.0) * 0.01 + _passiveBonuses.GetOrDefault(48, 0);
+            return (2 + _agility / 14.0) * 0.01 + _passiveBonuses.GetOrDefault(PermanentId.BonusDodgePercent, 0);
         }
 
         protected override double GetBaseAntiDodge() {
-            return (2 + _agility / 21.0) * 0.01 + _passiveBonuses.GetOrDefault(50, 0);
+            return (2 + _agility / 21.0) * 0.01 + _passiveBonuses.GetOrDefault(PermanentId.BonusAntiDodgePercent, 0);
         }
 
         public override IChainable Attack(Context ctx) {

@@ -13,7 +13,7 @@ namespace coregame.engine.mapobject.impl {
         public readonly int Value;
         
         public Potion(JSONNode config) : base(config) {
-            _effect = (EffectType) Enum.Parse(typeof(EffectType), (string) config["effect"], true);
+            _effect = (EffectType) Enum.Parse(typeof(EffectType), config["effect"], true);
             _action = Action.FromJson(config["action"]);
             if (_action is ActionHeal) {
                 Value = (_action as ActionHeal).Value;

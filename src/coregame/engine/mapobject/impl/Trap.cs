@@ -11,7 +11,7 @@ namespace coregame.engine.mapobject.impl {
         private readonly EffectType _effect;
 
         public Trap(JSONNode config) : base(config) {
-            _effect = (EffectType) Enum.Parse(typeof(EffectType), (string) config["effect"], true);
+            _effect = (EffectType) Enum.Parse(typeof(EffectType), config["effect"], true);
             _action = Action.FromJson(config["action"]);
         }
 

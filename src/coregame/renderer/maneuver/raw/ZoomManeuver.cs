@@ -30,8 +30,7 @@ namespace coregame.renderer.maneuver.raw {
             if (_zoom == _targetZoom) return false;
 
             _zoom += _targetZoom > _zoom ? 20 : -20;
-            var value = (Math.Exp(1.38 * (_zoom * 0.001 - 1.0)));
-            _controller.SetZoom(value);
+            _controller.SetZoom(Math.Exp(1.38 * (_zoom * 0.001 - 1.0)));
             return false;
         }
     }
