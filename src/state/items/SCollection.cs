@@ -32,7 +32,7 @@ namespace state.items
         public override void UpdateFromJson(JSONNode item)
         {
             int curValue = NumValue.Get();
-            NumValue.Set((int) item["level"]);
+            NumValue.Set(item["level"]);
             if (curValue < NumValue.Get())
             {
                 StatEvents.Complete.Collection(TypeId, NumValue.Get());

@@ -56,7 +56,7 @@ namespace state.items
 
         public override ItemLocation WhereToGet(RejectEntry requirement)
         {
-            return GameState.OfTypeId(16).WhereToGet(requirement);
+            return GameState.OfTypeId(PermanentId.TeamXp).WhereToGet(requirement);
         }
     }
 }

@@ -19,14 +19,13 @@ namespace state.items
         {
             if (TypeId == 8)
             {
-                return GameState.OfTypeId(6).NumValue.Get() == 1;
+                return GameState.OfTypeId(PermanentId.IdPlayerLevel).NumValue.Get() == 1;
             }
 
             var completed = NumValue.Get() == 1;
             var ok = ReqChecker.CheckOk(LibItem.Requirements);
             var repeatable = LibItem.Repeatable == 1;
-            var allowed = ok && (!completed || repeatable);
-            return allowed;
+            return ok && (!completed || repeatable);
         }
     }
 }

@@ -33,8 +33,7 @@ namespace state.items
 
         public void ToggleCollapsed()
         {
-            var tmp = Collapsed.Get();
-            Collapsed.Set(!tmp);
+            Collapsed.Set(!Collapsed.Get());
             ShowNewMarker.Set(false);
             system.storage.QuestManager.SetQuestNotNew(TypeId);
             if (_expandedQuest != null && _expandedQuest != this)

@@ -12,7 +12,7 @@ namespace state.items
     {
         public SResource(LibraryItemResource libItem) : base(libItem)
         {
-            if (TypeId == 6)
+            if (TypeId == PermanentId.IdPlayerLevel)
             {
                 NumValue.Set(1);
             }
@@ -22,31 +22,31 @@ namespace state.items
         {
             var curValue = NumValue.Get();
             NumValue.Set(node["amount"].AsInt);
-            var added = NumValue.Get();
-            if (TypeId == 3)
+            var newValue = NumValue.Get();
+            if (TypeId == PermanentId.IdGold)
             {
-                DStat.Profile.ChangeProfileValues(DStat.Misc.GetFieldFromResourceId(TypeId), added);
+                DStat.Profile.ChangeProfileValues(DStat.Misc.GetFieldFromResourceId(TypeId), newValue);
             }
-            if (TypeId == 6)
+            if (TypeId == PermanentId.IdPlayerLevel)
             {
-                DStat.Profile.ChangeProfileValues(DStat.Misc.GetFieldFromResourceId(TypeId), added);
-                if (added != curValue)
+                DStat.Profile.ChangeProfileValues(DStat.Misc.GetFieldFromResourceId(TypeId), newValue);
+                if (newValue != curValue)
                 {
-                    StatEvents.Complete.TeamLevel(added);
+                    StatEvents.Complete.TeamLevel(newValue);
                 }
             }
-            if (TypeId == 2)
+            if (TypeId == PermanentId.IdGem)
             {
-                DStat.Profile.ChangeProfileValues(DStat.Misc.GetFieldFromResourceId(TypeId), added);
+                DStat.Profile.ChangeProfileValues(DStat.Misc.GetFieldFromResourceId(TypeId), newValue);
             }
         }
 
         public override ItemLocation WhereToGet(RejectEntry requirement)
         {
             List<SMission> inWhichMissions;
-            if (TypeId == 6 || TypeId == 16 || TypeId == 3) 
+            if (TypeId == PermanentId.IdPlayerLevel || TypeId == PermanentId.TeamXp || TypeId == PermanentId.IdGold) 
             {
-                    inWhichMissions = MissionFinder.FindRelevantMissions(1, 3);
+                    inWhichMissions = MissionFinder.FindRelevantMissions(PermanentId.IdExperience, 3);
             }
             else
             {

@@ -39,8 +39,8 @@ namespace state.items
             IsMaxLevel = NumValue.Map(v => v + LevelOffset >= SkillLevelManager.MaxLevel);
             var hTier = Hero.Tier;
             var hLevel = Hero.Level;
-            var gold = GameState.OfTypeId(3);
-            var teamXp = GameState.OfTypeId(16);
+            var gold = GameState.OfTypeId(PermanentId.IdGold);
+            var teamXp = GameState.OfTypeId(PermanentId.TeamXp);
             NextLevelRejects = AFunc<List<RejectEntry>>.Of(NumValue, hTier.NumValue, hLevel.NumValue, gold.NumValue, teamXp.NumValue,
                 (LangExtensions.Func<int, int, int, int, int, List<RejectEntry>>) ((aLvl, aTier, aHLvl, aGold, aTeamXp) =>
                 {

@@ -70,8 +70,7 @@ namespace state.reject
 
         public override int GetSingleValue()
         {
-            var min = Min;
-            return min ?? -1;
+            return Min ?? -1;
         }
     }
 }

@@ -10,9 +10,9 @@ namespace library.amount.rewardAmount {
             Variants = new List<ChancedVariants>();
 
             foreach ( JSONNode item in config["variants"].AsArray ) {
-                var x = new ChancedVariants( item );
-                if ( x != null ) {
-                    Variants.Add( x );
+                var variant = new ChancedVariants( item );
+                if ( variant != null ) {
+                    Variants.Add( variant );
                 }
             }
         }
