@@ -65,7 +65,7 @@ namespace api {
 
 		static System.Func<SimpleJSON.JSONNode, bool> Parser_BoolC =
 		    (SimpleJSON.JSONNode node) => {
-				return (bool) node;
+				return node;
 		    };
 
 		static System.Func<SimpleJSON.JSONNode, bool> Parser_BoolD =

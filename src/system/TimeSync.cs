@@ -24,8 +24,7 @@ namespace system
 					continue;
 				}
 
-				var requestTime = Math.Round(r.ResultTime - time, 4);
-				times[i] = requestTime;
+				times[i] = Math.Round(r.ResultTime - time, 4);
 				answered++;
 			}
 
@@ -43,13 +42,13 @@ namespace system
 
 			public IEnumerator Request()
 			{
-				const int secimeout = 30;
+				const int secTimeout = 30;
 
 				UnityWebRequest webRequest = new UnityWebRequest(Settings.Rpc.CurrentTimeUrl)
 				{
 					useHttpContinue = false,
 					chunkedTransfer = false,
-					timeout = secimeout,
+					timeout = secTimeout,
 					method = UnityWebRequest.kHttpVerbGET,
 					downloadHandler = new DownloadHandlerBuffer()
 				};

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using state;
 
 namespace system.stat
 {
@@ -58,11 +59,11 @@ namespace system.stat
 			{
 				switch (resourceId)
 				{
-					case 2:
+					case PermanentId.IdGem:
 						return "rubies";
-					case 3:
+					case PermanentId.IdGold:
 						return "gold";
-					case 6:
+					case PermanentId.IdPlayerLevel:
 						return "userLevel";
 					default:
 						return "resource" + resourceId;

@@ -43,12 +43,12 @@ namespace system.stat
 
 			public static void AuthFailed()
 			{
-				DStat.TouchEvent(new SomeAbstractEvent("AuthFailed"));
+				DStat.TouchEvent(new NamedStatEvent("AuthFailed"));
 			}
 
 			public static void RegistrationFailed()
 			{
-				DStat.TouchEvent(new SomeAbstractEvent("RegistrationFailed"));
+				DStat.TouchEvent(new NamedStatEvent("RegistrationFailed"));
 			}
 		}
 

@@ -35,8 +35,7 @@ namespace system.storage
 					var bf = new BinaryFormatter();
 					try
 					{
-						var o = bf.Deserialize(file);
-						_data = (Dictionary<string, object>) o;
+						_data = (Dictionary<string, object>) bf.Deserialize(file);
 					}
 					catch (System.Runtime.Serialization.SerializationException e)
 					{

@@ -1,12 +1,12 @@
 namespace system.stat.events.global
 {
-	public class SomeAbstractEvent : BasicEvent, system.stat.IYandexStatEvent
+	public class NamedStatEvent : BasicEvent, system.stat.IYandexStatEvent
 	{
 		private readonly string _eventName;
 		private readonly string _error;
 		private readonly string _stackTrace;
 
-		public SomeAbstractEvent(string eventName)
+		public NamedStatEvent(string eventName)
 		{
 			_eventName = eventName;
 		}
