@@ -31,7 +31,7 @@ namespace ui.layout {
                     X.HDiv(U.Parent, null, null, 20, 20, 0, 0, 14, Anchor.Middle)[
                         X.Div(U.P70, null, null, 0, 0, 0, 0, Anchor.RightTop)[
                             X.Btn("res.playerlevel.header", ToPlayer, null, null, 0, 0, 0, 0, Anchor.Middle, 1, "[Btn]", false)[
-                                Txt.HeaderPlayerLvl(GameState.OfTypeId(6).NumValue.CastToT())]
+                                Txt.HeaderPlayerLvl(GameState.OfTypeId(PermanentId.IdPlayerLevel).NumValue.CastToT())]
                         ],
                         X.HDiv(U.Parent, null, null, 0, 0, 2, 0, 10, Anchor.Middle)[
                             X.Div(U.Parent, null, null, 32)[
@@ -39,7 +39,7 @@ namespace ui.layout {
                                     Anchor.Middle, 0, 0, 1, 1),
                                 X.ImgSliced("ui.bar.light", null, U.Parent, U.Content, 0, 4, 4, 6, Anchor.Middle)[
                                     X.HDiv(U.Parent, null, null, 0, 0, 0, 0, 4, Anchor.Middle)[
-                                        Txt.Header(GameState.OfTypeId(33).NumValue.CastToT()),
+                                        Txt.Header(GameState.OfTypeId(PermanentId.IdFood).NumValue.CastToT()),
                                         X.Btn("ui.btn.plus", MWindow.BuyFood)
                                     ]
                                 ]
@@ -79,7 +79,7 @@ namespace ui.layout {
                     X.HDiv(U.Parent, null, null, 20, 20, 0, 0, 14, Anchor.Middle)[
                         X.Div(U.P70, null, null, 0, 0, 0, 0, Anchor.RightTop)[
                             X.Btn("res.playerlevel.header", ToPlayer, null, null, 0, 0, 0, 0, Anchor.Middle, 1, "[Btn]", false)[
-                                Txt.HeaderPlayerLvl(GameState.OfTypeId(6).NumValue.CastToT())]
+                                Txt.HeaderPlayerLvl(GameState.OfTypeId(PermanentId.IdPlayerLevel).NumValue.CastToT())]
                         ],
                         X.HDiv(U.Parent, null, null, 0, 0, 2, 0, 10, Anchor.Middle)[
                             goals.Select(goal => {
@@ -107,7 +107,7 @@ namespace ui.layout {
                 X.ImgSlicedFixed("ui.marginal.header.back", null, U.Parent, null, 0, 0, 0, 0, Anchor.MiddleTop)[
                     X.HDiv(U.Parent, null, null, 20, 20, 0, 0, 14, Anchor.Middle)[
                         X.Div(U.P70, null, null, 0, 0, 0, 0, Anchor.RightTop)[
-                            X.Img("res.playerlevel.header", null, 1)[Txt.HeaderPlayerLvl(GameState.OfTypeId(6).NumValue.CastToT())]
+                            X.Img("res.playerlevel.header", null, 1)[Txt.HeaderPlayerLvl(GameState.OfTypeId(PermanentId.IdPlayerLevel).NumValue.CastToT())]
                         ],
                         X.HDiv(U.Parent, null, null, 0, 0, 2, 0, 10, Anchor.Middle)[
                             goals.Select(goal => {
@@ -140,12 +140,12 @@ namespace ui.layout {
 
         private static void EnsureInit() {
             if (SmoothInit) return;
-            var goldAttr = GameState.OfTypeId(3).NumValue;
+            var goldAttr = GameState.OfTypeId(PermanentId.IdGold).NumValue;
             SmoothGold = new AVar<int>(goldAttr.Get());
             SmoothGold.DependOn(goldAttr);
             new Smoother(goldAttr, SmoothGold);
 
-            var gemAttr = GameState.OfTypeId(2).NumValue;
+            var gemAttr = GameState.OfTypeId(PermanentId.IdGem).NumValue;
             SmoothGem = new AVar<int>(gemAttr.Get());
             SmoothGem.DependOn(gemAttr);
             new Smoother(gemAttr, SmoothGem);
@@ -194,7 +194,7 @@ namespace ui.layout {
                                 X.DivFixed(U.P200, U.P40, null, Anchor.MiddleBottom, 0, -40)[
                                     Txt.MapText(m.Name())
                                 ],
-                                X.ImgFixed("mission.marker.check", (Prop<bool>) (m.NumValue.Get() == 1), null, null, 0, 0, 0, 0, Anchor.RightBottom, Anchor.Middle, 0, 0,1, 1)
+                                X.ImgFixed("mission.marker.check", m.NumValue.Get() == 1, null, null, 0, 0, 0, 0, Anchor.RightBottom, Anchor.Middle, 0, 0,1, 1)
                             ];
                     }).ToArray()
                 ],

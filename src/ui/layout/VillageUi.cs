@@ -19,7 +19,7 @@ namespace ui.layout
             var p = (Ui.ScreenHeight - 1280) / 2;
 
             var sea = X.HDivFixed(
-                (U) (Ui.ScreenWidth * 2), null, null, 0, 0, 0, 0, -1, Anchor.MiddleBottom, 0, -120 + p, 1, Anchor.Middle
+                Ui.ScreenWidth * 2, null, null, 0, 0, 0, 0, -1, Anchor.MiddleBottom, 0, -120 + p, 1, Anchor.Middle
             )[
                 X.Img("village.sea", null, 1),
                 X.Img("village.sea", null, 1)
@@ -36,7 +36,7 @@ namespace ui.layout
                     X.Img("village.sky", null, 1)
                 ];
 
-            var foam = X.ImgTiledFixed("village.foam", null, (U) (Ui.ScreenWidth * 2), null, Anchor.Middle, 0, 100, 0, 4, null);
+            var foam = X.ImgTiledFixed("village.foam", null, Ui.ScreenWidth * 2, null, Anchor.Middle, 0, 100, 0, 4, null);
 
             var reflection = X.ImgFixed("village.reflection", null, null, null, 0, 0, 0, 0, Anchor.Middle, Anchor.Middle, -16, 66, 1, 1, 0, 3, "reflection");
 
@@ -60,9 +60,9 @@ namespace ui.layout
                 false
             );
 
-            var sdiv = X.Div((U) (Ui.ScreenWidth * 2), U.Parent);
+            var sdiv = X.Div(Ui.ScreenWidth * 2, U.Parent);
             var scrollBox = X.Div(U.Parent, U.Parent)[
-                X.ScrollBox((U) Ui.ScreenWidth)[
+                X.ScrollBox(Ui.ScreenWidth)[
                     sdiv
                 ]
             ];

@@ -59,11 +59,11 @@ namespace ui.layout.windows {
 
     private XObj UpgradeTab() {
       Prop<int> goldCost = _collection.LevelInfo.NextLevelCost.Map<int, List<RejectEntry>>(cost =>
-          cost.Filter<RejectEntry>(el => el.Item.TypeId == 3).Select(el => el.Needed.GetSingleValue()).FirstOrDefault());
+          cost.Filter<RejectEntry>(el => el.Item.TypeId == PermanentId.IdGold).Select(el => el.Needed.GetSingleValue()).FirstOrDefault());
 
       Prop<List<RejectEntry>> rejectsCost =
           _collection.LevelInfo.NextLevelCost.Map<List<RejectEntry>, List<RejectEntry>>(cost =>
-              cost.FilterNot<RejectEntry>(el => el.Item.TypeId == 3).ToList());
+              cost.FilterNot<RejectEntry>(el => el.Item.TypeId == PermanentId.IdGold).ToList());
 
       return X.VDiv(U.Parent, U.Content, null, 12, 12, 12, 12)
         ._(GeneralCollectionInfo())
@@ -87,7 +87,7 @@ namespace ui.layout.windows {
               TabIndex = 0;
             }
           });
-        }, () => MWindow.MissingForCollection(_collection.LevelInfo.NextLevelMainReject.Get()), GameState.OfTypeId(3), goldCost, 260, tag: "col_btn_upgrade"))
+        }, () => MWindow.MissingForCollection(_collection.LevelInfo.NextLevelMainReject.Get()), GameState.OfTypeId(PermanentId.IdGold), goldCost, 260, tag: "col_btn_upgrade"))
       ;
     }
 

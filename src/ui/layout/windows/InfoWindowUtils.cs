@@ -95,7 +95,7 @@ namespace ui.layout.windows
             var nextLevel = skill.LibItem.Levels.Find(l => l.Level == lvl + 1);
             var tripletList = new List<Triplet<L, L, L>>
             {
-                new Triplet<L, L, L>(L.Wnd.Level.Full, (L)lvl, nextLevel == null ? L.Wnd.Max : (L)(lvl + 1))
+                new Triplet<L, L, L>(L.Wnd.Level.Full, lvl, nextLevel == null ? L.Wnd.Max : (L)(lvl + 1))
             };
 
             var cnt = skill.LibItem.ParamsCount;

@@ -25,7 +25,7 @@ namespace ui.layout.windows {
 	public class MissionWindow : UntabbedWindowBase {
 		private const int GoldTypeId = 3;
 		private const int ExperienceTypeId = 1;
-		private const int DieOfSixTypeId = 16;
+		private const int TeamXpTypeId = 16;
 
 		private readonly SMission _mission;
 
@@ -73,7 +73,7 @@ namespace ui.layout.windows {
 							X.VDiv(U.Parent, null, null, 0, 0, 0, 0, 12)[
 								GetFixedRewardElement(mission.LibItem.Rewards, GoldTypeId),
 								GetFixedRewardElement(mission.LibItem.Rewards, ExperienceTypeId),
-								GetFixedRewardElement(mission.LibItem.Rewards, DieOfSixTypeId)
+								GetFixedRewardElement(mission.LibItem.Rewards, TeamXpTypeId)
 							]
 						]
 					],
@@ -130,7 +130,7 @@ namespace ui.layout.windows {
 
 		private static XObj GetChancedRewards(List<RangedReward> rewards) =>
 			X.GridDiv(240, 164, 3, 64, 64, 12, 12, 12, 12, 12, 12)[
-				rewards.Select(r => r.TypeId).Where(id => id != GoldTypeId && id != ExperienceTypeId && id != DieOfSixTypeId)
+				rewards.Select(r => r.TypeId).Where(id => id != GoldTypeId && id != ExperienceTypeId && id != TeamXpTypeId)
 					.Select(typeId => Frame.SmallWithTooltip(GameState.OfTypeId(typeId))).ToArray()
 			];
 		

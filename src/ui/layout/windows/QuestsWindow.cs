@@ -67,10 +67,10 @@ namespace ui.layout.windows {
               Txt.Accent(quest.Progress.CastToT()),
               Txt.Accent(L.Fixed("/")),
               Txt.Accent((L)quest.LibItem.RequiredAmount),
-              Btn.AlwaysGreen(quest.NumValue.Map(v => v >= 3 ? L.Btn.Quest.Complete : L.Btn.Quest.Start), () => {
-                if (quest.NumValue.Get() == 3) RpcLock.CompleteQuest(quest);
+              Btn.AlwaysGreen(quest.NumValue.Map(v => v >= SQuest.REWARD_READY ? L.Btn.Quest.Complete : L.Btn.Quest.Start), () => {
+                if (quest.NumValue.Get() == SQuest.REWARD_READY) RpcLock.CompleteQuest(quest);
                 else BeginQuest(quest.LibItem.Conditions[0]);
-              }, (U)200)
+              }, 200)
             ],
             Txt.Accent(L.Wnd.Mission.Rewards),
             X.HDiv(U.Parent, U.Content, spacing: 48)[quest.LibItem.Rewards.Select(item => X.VDiv(U.Content, spacing: 6)[
@@ -98,7 +98,7 @@ namespace ui.layout.windows {
             var res = GameState.OfTypeId<SResource>(typeId);
             var tags = res.LibItem.Tags;
             if (tags.Contains("consumable")) {
-              var missions = MissionFinder.FindRelevantMissions(3);
+              var missions = MissionFinder.FindRelevantMissions(PermanentId.IdGold);
               if (missions.Count > 0) {
                 MWindow.PopAll();
                 MWindow.MissionPreview(missions[0]);
@@ -111,7 +111,7 @@ namespace ui.layout.windows {
           typeId = ((EventConditionEarn) condition).TypeId;
           switch (type) {
             case earn.EarnType.Resource:
-              var missions = MissionFinder.FindRelevantMissions(typeId == 6 ? 3 : typeId);
+              var missions = MissionFinder.FindRelevantMissions(typeId == PermanentId.IdPlayerLevel ? PermanentId.IdGold : typeId);
               if (missions.Count > 0) {
                 MWindow.PopAll();
                 MWindow.MissionPreview(missions[0]);

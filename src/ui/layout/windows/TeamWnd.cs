@@ -100,27 +100,27 @@ namespace ui.layout.windows
                     s.LibItem.Levels.Find((HeroSkillLevels l) => l.Level == s.NumValue.Get()).Params[0]))
                 .ToList();
             var extraBonuses = collectionBonuses.Concat(skillBonuses).ToList();
-            var playerStats = PlayerLevelsInfo.GetBonusesForLevel(GameState.OfTypeId(6).NumValue.Get());
+            var playerStats = PlayerLevelsInfo.GetBonusesForLevel(GameState.OfTypeId(PermanentId.IdPlayerLevel).NumValue.Get());
             var stats = new List<Triplet<SBonus, L, L>>
             {
-                Calc(40, playerStats, extraBonuses),
-                Calc(38, playerStats, extraBonuses),
-                Calc(39, playerStats, extraBonuses),
-                Calc(44, playerStats, extraBonuses),
-                Calc(45, playerStats, extraBonuses),
-                Calc(46, playerStats, extraBonuses),
-                Calc(42, playerStats, extraBonuses),
-                Calc(47, playerStats, extraBonuses),
-                Calc(41, playerStats, extraBonuses),
-                Calc(48, playerStats, extraBonuses),
-                Calc(49, playerStats, extraBonuses),
-                Calc(50, playerStats, extraBonuses),
-                Calc(51, playerStats, extraBonuses),
-                Calc(43, playerStats, extraBonuses)
+                Calc(PermanentId.BonusStrength, playerStats, extraBonuses),
+                Calc(PermanentId.BonusStamina, playerStats, extraBonuses),
+                Calc(PermanentId.BonusAgility, playerStats, extraBonuses),
+                Calc(PermanentId.BonusHealth, playerStats, extraBonuses),
+                Calc(PermanentId.BonusAttack, playerStats, extraBonuses),
+                Calc(PermanentId.BonusArmor, playerStats, extraBonuses),
+                Calc(PermanentId.BonusAttackSpeed, playerStats, extraBonuses),
+                Calc(PermanentId.BonusCritPercent, playerStats, extraBonuses),
+                Calc(PermanentId.BonusCritMultiplier, playerStats, extraBonuses),
+                Calc(PermanentId.BonusDodgePercent, playerStats, extraBonuses),
+                Calc(PermanentId.BonusAntiCritPercent, playerStats, extraBonuses),
+                Calc(PermanentId.BonusAntiDodgePercent, playerStats, extraBonuses),
+                Calc(PermanentId.BonusIgnoreArmor, playerStats, extraBonuses),
+                Calc(PermanentId.BonusMovementSpeed, playerStats, extraBonuses)
             };
             var curLevelXp = PlayerLevelsInfo.CurLevelXp();
             var nextLevelXp = PlayerLevelsInfo.NextLevelXp();
-            var xpInLevel = GameState.OfTypeId(1).NumValue.Get() - curLevelXp;
+            var xpInLevel = GameState.OfTypeId(PermanentId.IdExperience).NumValue.Get() - curLevelXp;
             var xpForLevel = nextLevelXp - curLevelXp;
 
             return X.VDiv(U.Parent, U.Parent, null, 12, 12, 12, 12, 0, Anchor.MiddleTop, 1, 1, 1, null)[new XObj[]
@@ -138,7 +138,7 @@ namespace ui.layout.windows
                                 X.HDiv(U.Parent, null, null, 0, 0, 0, 0, 0, Anchor.Middle, 1, null)[new XObj[]
                                 {
                                     Txt.AccentLeft(L.Wnd.Player.Level, null),
-                                    ResInfo.Of(GameState.OfTypeId(6))
+                                    ResInfo.Of(GameState.OfTypeId(PermanentId.IdPlayerLevel))
                                 }],
                                 X.ProgressBar(464, nextLevelXp < 0 ? 1d : (double)xpInLevel / xpForLevel, 1),
                                 X.HDiv(null, null, nextLevelXp > 0, 0, 0, 0, 0, 0, Anchor.Middle, 1, null)[new XObj[]
@@ -161,7 +161,7 @@ namespace ui.layout.windows
                 Area.Light(U.Parent, U.Content, null)[new XObj[]
                 {
                     X.GridDiv(U.Parent, U.Content, 3, 196, 64, 0, 0, 0, 0, 12, 12, Anchor.LeftTop)[stats
-                        .Select(b => X.HDiv((U)196, (U)64, null, 0, 20, 0, 0, 12, Anchor.Middle, 1, null)[new XObj[]
+                        .Select(b => X.HDiv(196, 64, null, 0, 20, 0, 0, 12, Anchor.Middle, 1, null)[new XObj[]
                         {
                             Frame.SmallWithTooltip(b.First),
                             X.VDiv(U.Parent, U.Parent, null, 0, 0, 0, 0, 0, Anchor.Middle, 1, 1, 1, null)[new XObj[]
@@ -189,7 +189,7 @@ namespace ui.layout.windows
 
         private XObj HeroInList(SHero hero)
         {
-            return X.Div(U.Parent, (U)196, null, 0, 0, 20, 0, Anchor.Middle, 1, null)[new XObj[]
+            return X.Div(U.Parent, 196, null, 0, 0, 20, 0, Anchor.Middle, 1, null)[new XObj[]
             {
                 X.ImgSliced("ui.area.light", null, U.Parent, U.Parent, 0, 0, 24, 12, Anchor.Middle, 1, null)[new XObj[]
                 {
@@ -217,7 +217,7 @@ namespace ui.layout.windows
             var hired = Ext.Map<bool, int>(hero.Level.NumValue, v => v > 0);
             return X.HDiv(U.Parent, U.Parent, hired, 0, 0, 0, 0, 0, Anchor.Middle, 1, null)[new XObj[]
             {
-                X.VDiv((U)80, U.Parent, null, 0, 0, 24, 0, 12, Anchor.LeftTop, 1, 1, 1, null)[new XObj[]
+                X.VDiv(80, U.Parent, null, 0, 0, 24, 0, 12, Anchor.LeftTop, 1, 1, 1, null)[new XObj[]
                 {
                     ResInfo.Of("res.level.tiny", hero.Level.ValueFormatted),
                     ResInfo.Of("res.mastery.tiny", hero.Tier.ValueFormatted)
@@ -229,7 +229,7 @@ namespace ui.layout.windows
                         HeroSkill(hero.Skills[0]),
                         HeroSkill(hero.Skills[1]),
                         TagStorage.Tag(
-                            Btn.AlwaysGreen(L.Btn.Improve, () => Push(new XObj[] { HeroDetailedPane(hero) }), (U)144),
+                            Btn.AlwaysGreen(L.Btn.Improve, () => Push(new XObj[] { HeroDetailedPane(hero) }), 144),
                             "upgrade_hero_" + hero.TypeId)
                     }],
                     X.HDiv(U.Parent, null, null, 0, 0, 0, 0, 0, Anchor.Middle, 1, null)[new XObj[]
@@ -239,7 +239,7 @@ namespace ui.layout.windows
                         Btn.AlwaysBlue(
                             Ext.Map<L, bool>(hero.IsInTeam, v => v ? L.Btn.Hero.From.Team : L.Btn.Hero.To.Team),
                             hero.ToggleInTeam,
-                            (U)144)
+                            144)
                     }]
                 }]
             }];
@@ -263,7 +263,7 @@ namespace ui.layout.windows
                             hasRes => hasRes ? Btn.ButtonState.Active : Btn.ButtonState.Info),
                         () => RpcLock.BuyHero(hero),
                         () => MWindow.MissingForHero(hero),
-                        (U)144,
+                        144,
                         null)
                 }]
             }];
@@ -273,13 +273,13 @@ namespace ui.layout.windows
         {
             if (skill == null)
             {
-                return X.Div((U)116, null, null, 0, 0, 0, 0, Anchor.LeftMiddle, 1, null)[new XObj[]
+                return X.Div(116, null, null, 0, 0, 0, 0, Anchor.LeftMiddle, 1, null)[new XObj[]
                 {
                     SkillFrame.Smaller(null)
                 }];
             }
 
-            return X.HDiv((U)116, (U)52, null, 0, 0, 0, 0, 4, Anchor.LeftMiddle, 1, null)[new XObj[]
+            return X.HDiv(116, 52, null, 0, 0, 0, 0, 4, Anchor.LeftMiddle, 1, null)[new XObj[]
             {
                 SkillFrame.Smaller(skill),
                 X.Img("ui.marker.star", Ext.Map<bool, int>(skill.NumValue, v => v > 0), 1),
@@ -300,7 +300,7 @@ namespace ui.layout.windows
                     LevelInfo(hero),
                     TierInfo(hero)
                 }],
-                X.ImgSliced("ui.area.light", null, U.Parent, (U)320, 10, 10, 12, 12, Anchor.MiddleTop, 1, "skills")[new XObj[]
+                X.ImgSliced("ui.area.light", null, U.Parent, 320, 10, 10, 12, 12, Anchor.MiddleTop, 1, "skills")[new XObj[]
                 {
                     X.HDiv(U.Parent, null, null, 0, 0, 0, 0, 12, Anchor.MiddleTop, 1, null)[new XObj[]
                     {
@@ -326,12 +326,12 @@ namespace ui.layout.windows
                     Txt.AccentLeft(hero.Name(), null),
                     WinBlock.Horizontal(12, Anchor.LeftMiddle)[new XObj[]
                     {
-                        Txt.NormalLeft(L.Wnd.Hero.Level, (U)240),
-                        ResInfo.Of("res.level.tiny", (Prop<int>)hero.Level.NumValue)
+                        Txt.NormalLeft(L.Wnd.Hero.Level, 240),
+                        ResInfo.Of("res.level.tiny", hero.Level.NumValue)
                     }],
                     WinBlock.Horizontal(12, Anchor.LeftMiddle)[new XObj[]
                     {
-                        Txt.NormalLeft(L.Wnd.Hero.Mastery, (U)240),
+                        Txt.NormalLeft(L.Wnd.Hero.Mastery, 240),
                         X.HDiv(null, null, null, 0, 0, 0, 0, 4, Anchor.LeftMiddle, 1, null)[new XObj[]
                         {
                             ResInfo.Of("res.mastery.tiny", Ext.Map<L, int>(hero.Tier.NumValue, L.Hero.Tier.Letter)),
@@ -340,8 +340,8 @@ namespace ui.layout.windows
                     }],
                     WinBlock.Horizontal(12, Anchor.LeftMiddle)[new XObj[]
                     {
-                        Txt.NormalLeft(L.Wnd.Hero.Teamxp, (U)240),
-                        ResInfo.Of(GameState.OfTypeId(16))
+                        Txt.NormalLeft(L.Wnd.Hero.Teamxp, 240),
+                        ResInfo.Of(GameState.OfTypeId(PermanentId.TeamXp))
                     }]
                 }]
             }];
@@ -352,7 +352,7 @@ namespace ui.layout.windows
             var buttonState = AFunc<Btn.ButtonState>.Of<bool, int, int, bool>(
                 hero.Level.LevelInfo.IsMaxLevel,
                 hero.Level.NeedExp,
-                (Prop<int>)GameState.OfTypeId(16).NumValue,
+                GameState.OfTypeId(PermanentId.TeamXp).NumValue,
                 hero.Level.LevelInfo.IsNextLevelRejected,
                 (isMaxLvl, needXp, hasXp, nextLvlRejected) =>
                 {
@@ -374,10 +374,10 @@ namespace ui.layout.windows
                     WinBlock.Horizontal(0, Anchor.Middle)[new XObj[]
                     {
                         Txt.AccentLeft(L.Wnd.Hero.Level, null),
-                        ResInfo.Of("res.level.tiny", (Prop<int>)hero.Level.NumValue)
+                        ResInfo.Of("res.level.tiny", hero.Level.NumValue)
                     }],
                     WinBlock.Spacer(8),
-                    X.ProgressBar(294, AFunc<double>.Of<int, int>(hero.Level.NextLevelExp, (Prop<int>)hero.Level.Xp, (next, has) =>
+                    X.ProgressBar(294, AFunc<double>.Of<int, int>(hero.Level.NextLevelExp, hero.Level.Xp, (next, has) =>
                     {
                         Debug.Log("Update lvl " + has + "/" + next);
                         return next == 0 ? 0d : (double)has / next;
@@ -390,8 +390,8 @@ namespace ui.layout.windows
                             buttonState,
                             () => RpcLock.UpgradeHeroLevel(hero),
                             () => MWindow.MissingMasteryOrLevel(hero.Level,
-                                hero.Level.LevelInfo.NextLevelMainReject.Get() ?? new RejectEntry(GameState.OfTypeId(16), hero.Level.NeedExp.Get())),
-                            (U)144,
+                                hero.Level.LevelInfo.NextLevelMainReject.Get() ?? new RejectEntry(GameState.OfTypeId(PermanentId.TeamXp), hero.Level.NeedExp.Get())),
+                            144,
                             "hero_level_upgrade"),
                         WinBlock.FillSpacer(),
                         X.Div(null, null, Ext.Not(hero.Level.LevelInfo.IsMaxLevel), 0, 0, 0, 0, Anchor.Middle, 1, null)[new XObj[]
@@ -426,7 +426,7 @@ namespace ui.layout.windows
                         ResInfo.Of("res.mastery.tiny", Ext.Map<L, int>(tier.NumValue, L.Hero.Tier.Letter))
                     }],
                     WinBlock.Spacer(8),
-                    X.ProgressBar(294, AFunc<double>.Of<int, int>((Prop<int>)tier.TierResource.NumValue, tier.NextTierCost,
+                    X.ProgressBar(294, AFunc<double>.Of<int, int>(tier.TierResource.NumValue, tier.NextTierCost,
                         (has, cost) => cost == 0 ? 0d : (double)has / cost), 1),
                     WinBlock.Spacer(12),
                     WinBlock.Horizontal(0, Anchor.Middle)[new XObj[]
@@ -436,7 +436,7 @@ namespace ui.layout.windows
                             buttonState,
                             () => RpcLock.UpgradeHeroTier(hero),
                             () => MWindow.MissingMasteryOrLevel(tier, tier.TierInfo.NextLevelMainReject.Get()),
-                            (U)144,
+                            144,
                             null),
                         WinBlock.FillSpacer(),
                         X.Div(null, null, Ext.Not(tier.TierInfo.IsMaxLevel), 0, 0, 0, 0, Anchor.Middle, 1, null)[new XObj[]
@@ -462,7 +462,7 @@ namespace ui.layout.windows
                 {
                     SkillFrame.Normal(null, null),
                     Txt.Accent(L.Wnd.Soon0),
-                    Btn.Disabled(L.Btn.Improve, (U)144)
+                    Btn.Disabled(L.Btn.Improve, 144)
                 }];
             }
 
@@ -487,7 +487,7 @@ namespace ui.layout.windows
                     buttonState,
                     () => RpcLock.UpgradeHeroSkill(skill),
                     () => MWindow.SkillRequiredResource(skill, skill.NextLevelMainReject.Get()),
-                    (U)144,
+                    144,
                     "hero_skill_upgrade_" + skill.TypeId),
                 WinBlock.Spacer(12),
                 X.Div(U.Parent, U.Content, null, 0, 0, 0, 0, Anchor.Middle, 1, null)[Ext.MapNode<List<RejectEntry>>(skill.NextLevelRejects, v =>
@@ -502,13 +502,13 @@ namespace ui.layout.windows
                         return X.VDiv(U.Parent, null, null, 0, 0, 0, 0, 8, Anchor.Middle, 1, 1, 1, null)[new XObj[]
                         {
                             Txt.Accent(L.Wnd.Required),
-                            ResInfo.Of(mainReject.Item, (Prop<int>)mainReject.Needed.GetSingleValue())
+                            ResInfo.Of(mainReject.Item, mainReject.Needed.GetSingleValue())
                         }];
                     }
                     return X.VDiv(U.Parent, null, null, 0, 0, 0, 0, 8, Anchor.Middle, 1, 1, 1, null)[new XObj[]
                     {
-                        ResInfo.Of(v[2].Item, (Prop<int>)v[2].Needed.GetSingleValue()),
-                        ResInfo.Of(v[3].Item, (Prop<int>)v[3].Needed.GetSingleValue())
+                        ResInfo.Of(v[2].Item, v[2].Needed.GetSingleValue()),
+                        ResInfo.Of(v[3].Item, v[3].Needed.GetSingleValue())
                     }];
                 })]
             }];
@@ -518,14 +518,14 @@ namespace ui.layout.windows
         {
             return X.VDiv(U.Parent, U.Parent, null, 12, 12, 12, 12, 12, Anchor.Middle, 1, 1, 1, null)[new XObj[]
             {
-                Area.Light(null, (U)262, null)[new XObj[]
+                Area.Light(null, 262, null)[new XObj[]
                 {
                     X.VDiv(U.Parent, U.Parent, null, 0, 0, -4, 0, 4, Anchor.Middle, 1, 1, 1, null)[new XObj[]
                     {
                         Txt.Accent(L.Wnd.Inventory.Skillres),
                         X.ScrollBox(U.Parent, U.Parent, Anchor.MiddleTop)[new XObj[]
                         {
-                            X.GridDiv((U)608, U.Content, 7, 64, 92, 8, 0, 12, 0, 24, 12, Anchor.LeftTop)[GameState.ListAll<SResource>()
+                            X.GridDiv(608, U.Content, 7, 64, 92, 8, 0, 12, 0, 24, 12, Anchor.LeftTop)[GameState.ListAll<SResource>()
                                 .Where(r => r.LibItem.Tags.Contains("skill_item") && !r.LibItem.Tags.Contains("hidden"))
                                 .Select(r => X.VDiv(null, null, Ext.Map<bool, int>(r.NumValue, v => v > 0), 0, 0, 0, 0, 4, Anchor.Middle, 1, 1, 1, null)[new XObj[]
                                 {
@@ -536,7 +536,7 @@ namespace ui.layout.windows
                         }]
                     }]
                 }],
-                Area.Light(null, (U)360, null)[new XObj[]
+                Area.Light(null, 360, null)[new XObj[]
                 {
                     X.VDiv(U.Parent, U.Parent, null, 0, 0, -4, 0, 4, Anchor.Middle, 1, 1, 1, null)[new XObj[]
                     {
@@ -573,7 +573,7 @@ namespace ui.layout.windows
 
         private static XObj ShopItem(LibraryItemShop item)
         {
-            return X.ImgSliced("ui.lawka.frame", null, (U)200, U.Content, 0, 0, 0, 0, Anchor.Middle, 1, null)[new XObj[]
+            return X.ImgSliced("ui.lawka.frame", null, 200, U.Content, 0, 0, 0, 0, Anchor.Middle, 1, null)[new XObj[]
             {
                 X.VDiv(null, null, null, 0, 0, 16, 12, 4, Anchor.Middle, 1, 1, 1, null)[new XObj[]
                 {
@@ -604,7 +604,7 @@ namespace ui.layout.windows
                                 Debug.Log("Unknown resource");
                             }
                         },
-                        (U)176)
+                        176)
                 }]
             }];
         }

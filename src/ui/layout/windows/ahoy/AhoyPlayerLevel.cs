@@ -15,7 +15,7 @@ namespace ui.layout.windows.ahoy
 
         protected override XObj TapeValue()
         {
-            var team = state.GameState.OfTypeId<state.items.SResource>(6);
+            var team = state.GameState.OfTypeId<state.items.SResource>(state.PermanentId.IdPlayerLevel);
             return X.HDiv(width: U.Content,
                     spacing: 8,
                     alignment: ui.q.types.Anchor.Middle)
@@ -27,10 +27,10 @@ namespace ui.layout.windows.ahoy
 
         protected override XObj AhoyContent()
         {
-            var bonuses = state.utils.PlayerLevelsInfo.GetBonusesForLevel(state.GameState.OfTypeId(6).NumValue.Get())
+            var bonuses = state.utils.PlayerLevelsInfo.GetBonusesForLevel(state.GameState.OfTypeId(state.PermanentId.IdPlayerLevel).NumValue.Get())
                 .Select(b => new Pair<state.items.SBonus, double>
                     (state.GameState.OfTypeId<state.items.SBonus>((b.First)), b.Second))
-                .Where(b => b.First.LibItem.TypeId != 43 && b.First.LibItem.TypeId != 42);
+                .Where(b => b.First.LibItem.TypeId != state.PermanentId.BonusMovementSpeed && b.First.LibItem.TypeId != state.PermanentId.BonusAttackSpeed);
 
             return X.VDiv(width: U.Parent, padL: 12, padR: 12, padB: 12, alignment: ui.q.types.Anchor.Middle)
                 .NestedInMulti(

@@ -32,12 +32,11 @@ namespace ui.layout.windows.ahoy
 
         protected override List<Triplet<SI.Item, L, L>> NowAvailable()
         {
-            library.item.libraryItem.LibraryItemQuest libQuest = _quest.LibItem;
-            return libQuest.Rewards.Select(r => new Triplet<SI.Item, L, L>
+            return _quest.LibItem.Rewards.Select(r => new Triplet<SI.Item, L, L>
                 {
                     First = state.GameState.OfTypeId(r.TypeId),
                     Second = state.GameState.OfTypeId(r.TypeId).Name(), 
-                    Third = (L)r.Max
+                    Third = r.Max
                 }).ToList();
         }
 

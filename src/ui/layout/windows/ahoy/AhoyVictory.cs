@@ -33,7 +33,7 @@ namespace ui.layout.windows.ahoy {
       var goals = X.ImgSliced("ui.area.dark", null, U.Parent, U.Content, 12, 12, 12, 12)[
         X.HDiv(U.Parent, null, null, 0, 0, 0, 0, 12)[
           _goals.Select(
-            el => X.HDiv((U) 142, null, null, 0, 0, 0, 0, 0, Anchor.LeftMiddle)[
+            el => X.HDiv(142, null, null, 0, 0, 0, 0, 0, Anchor.LeftMiddle)[
               Frame.Small(el.AssetKey),
               WinBlock.Spacer(8),
               Txt.AhoyNormal((L) el.Progress),
@@ -44,7 +44,7 @@ namespace ui.layout.windows.ahoy {
         ]
       ];
       var rewards = X.ImgSliced("ui.area.dark", null, U.Parent, U.Content, 0, 0, 0, 0)[
-        X.GridDiv((U) 464, U.Content, 5, 64, 92, 20, 0, 12, 12, 24, 12, Anchor.LeftTop)[
+        X.GridDiv(464, U.Content, 5, 64, 92, 20, 0, 12, 12, 24, 12, Anchor.LeftTop)[
           _rewards.Select(
             (n, i) =>
               X.VDiv(null, null, null, 0, 0, 0, 0, 0, Anchor.Middle, 1, 1)[
@@ -56,7 +56,7 @@ namespace ui.layout.windows.ahoy {
           ).ToArray()
         ]
       ];
-      return X.Div((U) 520)[
+      return X.Div(520)[
         X.ImgSliced("ui.wnd.reward.pane", null, U.Parent, U.Content, 12, 12, 118, 14)[
           X.VDiv(U.Parent, null, null, 12, 12, 0, 12, 12)[
             X.Img(id: "ui.wnd.reward.tape")[

@@ -127,11 +127,11 @@ namespace ui.layout.windows.journal
             XObj scroll = X.ScrollBox(U.Parent, U.Parent, Anchor.MiddleTop)[
                 X.VDiv(U.Parent, U.Content, null, 0, 0, 0, 0, 0, Anchor.Middle, 1, 1, 1, null)
                 [
-                    ratingData.Repeat(data => X.HDiv(U.Parent, (U)32, null, 12, 12, 0, 0, 0, Anchor.Middle, 1, null)
+                    ratingData.Repeat(data => X.HDiv(U.Parent, 32, null, 12, 12, 0, 0, 0, Anchor.Middle, 1, null)
                     [
-                        Txt.NormalLeft((L)data.First, (U)84),
+                        Txt.NormalLeft((L)data.First, 84),
                         Txt.NormalLeft(L.Fixed(data.Second), U.Parent),
-                        Txt.NormalRight((L)data.Third, (U)120),
+                        Txt.NormalRight((L)data.Third, 120),
                         X.ImgFixed("ui.rating.back", data.First % 2 == 0, U.Parent, U.Parent, 0, 0, 0, 0, Anchor.Middle, Anchor.Middle, 0, 0, 1, 1, 0, 1)
                     ])
                 ]
@@ -160,12 +160,12 @@ namespace ui.layout.windows.journal
                 ],
                 WinBlock.Spacer(8),
                 X.HDiv(U.Parent, null, null, 12, 12, 0, 0, 12, Anchor.Middle, 1, null)[
-                        X.Div((U)156, null, null, 0, 0, 0, 0, Anchor.Middle, 1, null)[
+                        X.Div(156, null, null, 0, 0, 0, 0, Anchor.Middle, 1, null)[
                             Txt.AccentLeft(L.Wnd.Rating.Filter)   ],
-                        X.Div((U)136, null, null, 0, 0, 0, 0, Anchor.Middle, 1, null)[
+                        X.Div(136, null, null, 0, 0, 0, 0, Anchor.Middle, 1, null)[
                             Txt.AccentLeft(L.Wnd.Rating.Position)   ],
                         Txt.AccentCenter(L.Wnd.Rating.Name),
-                        X.Div((U)150, null, null, 0, 0, 0, 0, Anchor.RightMiddle, 1, null)[
+                        X.Div(150, null, null, 0, 0, 0, 0, Anchor.RightMiddle, 1, null)[
                             Txt.Accent(L.Wnd.Rating.Score)   ]                        
                 ],
                 WinBlock.Spacer(12),
@@ -179,7 +179,7 @@ namespace ui.layout.windows.journal
                     scroll
                 ],
                 WinBlock.Spacer(12),
-                X.HDiv(null, (U)60, null, 0, 0, 0, 0, 16, Anchor.Middle, 1, null)[
+                X.HDiv(null, 60, null, 0, 0, 0, 0, 16, Anchor.Middle, 1, null)[
                     X.Div(null, null, inTop, 0, 0, 0, 0, Anchor.Middle, 1, null)[
                         Btn.AlwaysBlue(L.Btn.Rating.Findme, () =>
                         {

@@ -47,7 +47,7 @@ namespace ui.layout.windows.lawka
             XVDiv content = X.VDiv(U.Parent, U.Content, null, 0, 0, 16, 16, 16, Anchor.Middle, 1, 1, 1, null);
         
             List<StoreBillingItem> billings = Billing.Instance.GetAvailableBillings();
-            int rows = (int)((billings.Count + 2) / 3);
+            int rows = (billings.Count + 2) / 3;
             for(int y = 0; y < rows; ++y)
             {
                 XHDiv row = X.HDiv(U.Parent, U.Content, null, 0, 0, 0, 0, 16, Anchor.Middle, 1, null);

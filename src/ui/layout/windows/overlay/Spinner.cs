@@ -15,7 +15,7 @@ namespace ui.layout.windows.overlay {
 		public override void Show() {
 			Root = X.BtnSliced("ui.shade.black50", () => { }, null, null, U.Parent, U.Parent,
 				0, 0, 0, 0, Anchor.Middle, 1, 1, 1, 100000)[
-				_wheel = (XImg) X.Img("ui.spinner"),
+				_wheel = X.Img("ui.spinner"),
 				X.DivFixed(null, null, null, Anchor.Middle, 0, 62, 0, 0, 0, 0, 1, 0.6)[
 					Txt.SpinnerText(L.Spinner.Wait)
 				]
