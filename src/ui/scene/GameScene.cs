@@ -45,8 +45,8 @@ namespace ui.scene {
                 MWindow.RpcError(Loader.Error.Value);
                 return;
             }
-            var didTutorial = GameState.OfTypeId(6).NumValue.Get();
-            if (didTutorial == 1 && TryTutorial()) return;
+            var playerLevel = GameState.OfTypeId(PermanentId.IdPlayerLevel).NumValue.Get();
+            if (playerLevel == 1 && TryTutorial()) return;
 
             MHeader.Default();
             MFooter.Navigation(NavigationKind.InVillage);

@@ -27,18 +27,15 @@ namespace ui.x {
 		}
 
 		public static XTxt AccentMultiline(Prop<L> text, U height, U width) {
-			var alignment = TextAlignmentOptions.MidlineLeft;
-			return new XTxt(text, width, height, TxtPreset.Accent, alignment);
+			return new XTxt(text, width, height, TxtPreset.Accent, TextAlignmentOptions.MidlineLeft);
 		}
 
 		public static XTxt AccentMultilineCenter(Prop<L> text, U height = null, U width = null) {
-			var alignment = TextAlignmentOptions.Midline;
-			return new XTxt(text, width ?? U.Parent, height ?? U.Default, TxtPreset.Accent, alignment);
+			return new XTxt(text, width ?? U.Parent, height ?? U.Default, TxtPreset.Accent, TextAlignmentOptions.Midline);
 		}
 
 		public static XTxt AccentMultilineGeoAligned(Prop<L> text, U height, U width) {
-			var alignment = TextAlignmentOptions.MidlineGeoAligned;
-			return new XTxt(text, width, height, TxtPreset.Accent, alignment);
+			return new XTxt(text, width, height, TxtPreset.Accent, TextAlignmentOptions.MidlineGeoAligned);
 		}
 
 		public static XTxt Tab(Prop<L> text) {
@@ -66,18 +63,15 @@ namespace ui.x {
 		}
 
 		public static XTxt NormalMultiline(Prop<L> text, U width = null, U height = null) {
-			var alignment = TextAlignmentOptions.MidlineLeft;
-			return new XTxt(text, width ?? U.Parent, height ?? U.Default, TxtPreset.Normal, alignment);
+			return new XTxt(text, width ?? U.Parent, height ?? U.Default, TxtPreset.Normal, TextAlignmentOptions.MidlineLeft);
 		}
 
 		public static XTxt NormalMultilineEllipsis(Prop<L> text, U width = null, U height = null) {
-			var alignment = TextAlignmentOptions.MidlineLeft;
-			return new XTxt(text, width ?? U.Parent, height ?? U.Default, TxtPreset.Normal, alignment, Layout.Block, 0, 0, 1, true);
+			return new XTxt(text, width ?? U.Parent, height ?? U.Default, TxtPreset.Normal, TextAlignmentOptions.MidlineLeft, Layout.Block, 0, 0, 1, true);
 		}
 
 		public static XTxt NormalMultilineCenter(Prop<L> text, U width = null, U height = null) {
-			var alignment = TextAlignmentOptions.Midline;
-			return new XTxt(text, width ?? U.Parent, height ?? U.Default, TxtPreset.Normal, alignment);
+			return new XTxt(text, width ?? U.Parent, height ?? U.Default, TxtPreset.Normal, TextAlignmentOptions.Midline);
 		}
 
 		public static XTxt NormalLeft(Prop<L> text, U width = null) {
@@ -121,8 +115,7 @@ namespace ui.x {
 		}
 
 		public static XTxt AhoyNormalMultiline(Prop<L> text, U width, U height) {
-			var alignment = TextAlignmentOptions.MidlineLeft;
-			return new XTxt(text, width, height, TxtPreset.AhoyNormal, alignment);
+			return new XTxt(text, width, height, TxtPreset.AhoyNormal, TextAlignmentOptions.MidlineLeft);
 		}
 
 		public static XTxt BtnGreen(Prop<L> text) {
@@ -146,8 +139,7 @@ namespace ui.x {
 		}
 
 		public static XTxt Comment(Prop<L> text) {
-			var alignment = TextAlignmentOptions.MidlineLeft;
-			return new XTxt(text, U.Parent, U.Default, TxtPreset.Comment, alignment);
+			return new XTxt(text, U.Parent, U.Default, TxtPreset.Comment, TextAlignmentOptions.MidlineLeft);
 		}
 
 		public static XTxt CoreAttr(Prop<L> text, int z = 1) {

@@ -87,13 +87,13 @@ namespace ui.x {
 				e.Second = value;
 				_zList.RemoveAt(index);
 
-				int i2 = 0;
+				int newIndex = 0;
 				for (int i = 0; i < _zList.Count; i++) {
-					if (_zList[i].Second < value) i2++;
+					if (_zList[i].Second < value) newIndex++;
 				}
 
-				_zList.Insert(i2, e);
-				rt.SetSiblingIndex(i2);
+				_zList.Insert(newIndex, e);
+				rt.SetSiblingIndex(newIndex);
 			} else if (operation == 2) {
 				int index = _zList.FindIndex(p => p.First == rt);
 

@@ -31,7 +31,7 @@ namespace ui.x.prop {
 		}
 
 		public static IDynamicNode Repeat<T>(this Prop<List<T>> prop, Func<T, XObj> generator) {
-			return new Repeater(prop.Map(l => System.Linq.Enumerable.ToList(System.Linq.Enumerable.Select((IEnumerable<T>) l, generator.Invoke))));
+			return new Repeater(prop.Map(l => System.Linq.Enumerable.ToList(System.Linq.Enumerable.Select(l, generator.Invoke))));
 		}
 
 		public static Prop<system.localization.L> CastToT(this Prop<int> src) {

@@ -52,8 +52,8 @@ namespace ui.x.raw {
             int rowCount = (childW.Count + _nCols - 1) / _nCols;
             for (int row = 0; row < rowCount; row++) {
                 int colCount = Math.Min(_nCols, childW.Count - row * _nCols);
-                double scale = colCount == 0 ? 0 : ((colCount - 1) * _padX);
-                double extraW = thisW.Get() - PadL - PadR - colCount * _childW - scale;
+                double spacing = colCount == 0 ? 0 : ((colCount - 1) * _padX);
+                double extraW = thisW.Get() - PadL - PadR - colCount * _childW - spacing;
 
                 double x = -thisW.Get() / 2 + PadL;
                 if (_alignment.IsRight()) {
@@ -71,8 +71,8 @@ namespace ui.x.raw {
         
         protected override void CalcY(ALayouter<double> thisH, List<ALayouter<double>> childH, List<ALayouter<double>> childY) {
             int rowCount = (childH.Count + _nCols - 1) / _nCols;
-            double scale = rowCount == 0 ? 0 : ((rowCount - 1) * _padY);
-            double extraH = thisH.Get() - PadT - PadB - rowCount * _childH - scale;
+            double spacing = rowCount == 0 ? 0 : ((rowCount - 1) * _padY);
+            double extraH = thisH.Get() - PadT - PadB - rowCount * _childH - spacing;
 
             double y = - thisH.Get() / 2 + PadT;
             if (_alignment.IsBottom()) {

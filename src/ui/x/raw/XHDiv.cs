@@ -20,21 +20,21 @@ namespace ui.x.raw {
 		protected override void CalcWidth(ALayouter<double> thisValue, List<ALayouter<double>> inputs, List<ALayouter<double>> outputs) {
 			double childW = inputs.Select(v => v.Get()).Sum();
 			int cnt = inputs.Count + outputs.Count;
-			double scale = cnt == 0 ? 0 : ((cnt - 1) * _padX);
+			double spacing = cnt == 0 ? 0 : ((cnt - 1) * _padX);
 			
 			if (Width.IsContent()) {
-				thisValue.Set(PadL + PadR + childW + scale);
+				thisValue.Set(PadL + PadR + childW + spacing);
 			}
 
-			double extraW = thisValue.Get() - PadL - PadR - childW - scale;
+			double extraW = thisValue.Get() - PadL - PadR - childW - spacing;
 			foreach (ALayouter<double> o in outputs) {
 				o.Set(extraW / outputs.Count);
 			}
 		}
 		
 		protected override void CalcX(ALayouter<double> thisW, List<ALayouter<double>> childW, List<ALayouter<double>> childX) {
-			double scale = childW.Count == 0 ? 0 : ((childW.Count - 1) * _padX);
-			double extraW = thisW.Get() - PadL - PadR - childW.Select(v => v.Get()).Sum() - scale;
+			double spacing = childW.Count == 0 ? 0 : ((childW.Count - 1) * _padX);
+			double extraW = thisW.Get() - PadL - PadR - childW.Select(v => v.Get()).Sum() - spacing;
 			
 			double x = -thisW.Get() / 2 + PadL;
 			if (_alignment.IsRight()) {

@@ -242,11 +242,11 @@ namespace ui.x.raw {
 
         protected virtual void CreateProperties() {
             RealZ = AFunc<int>.Of<int, int>(Z, Parent.RealZ, (z, parentZ) => {
-                int l = z < -100 || z > 100 ? z : parentZ + z;
+                int realZ = z < -100 || z > 100 ? z : parentZ + z;
                 if (NeedUnityObject() && !_destroyed) {
-                    Root.Get().UpdateZ(Transform, 1, l);
+                    Root.Get().UpdateZ(Transform, 1, realZ);
                 }
-                return l;
+                return realZ;
             });
             RealZ.UpdateOn(Show);
 
@@ -266,9 +266,7 @@ namespace ui.x.raw {
                 WorldMx.MapAction(mx => Transform.localScale = mx.GetScale());
                 WorldMx.MapAction(mx => Transform.localEulerAngles = new Vector3(0, 0, (float) mx.GetAngle()));
                 AFunc<Vector2>.Of<double, double>(RealW, RealH, (w, h) => {
-                    {
-                        return new Vector2((float) w, (float) h);
-                    }
+                    return new Vector2((float) w, (float) h);
                 }).MapAction(v => { Transform.sizeDelta = v * (float) Ui.Scale; });
             }
         }
@@ -407,7 +405,7 @@ namespace ui.x.raw {
         private void CreateLayout() {
             RealW = new ALayouter<double>(CalcWidth);
             if (Width.IsNumeric()) {
-                RealW.Set((double) Width);
+                RealW.Set(Width);
             } else if (Width.IsDefault()) {
                 RealW.Listen(GetNaturalWidth());
             }
@@ -416,7 +414,7 @@ namespace ui.x.raw {
 
             RealH = new ALayouter<double>(CalcHeight);
             if (Height.IsNumeric()) {
-                RealH.Set((double) Height);
+                RealH.Set(Height);
             } else if (Height.IsDefault()) {
                 RealH.Listen(GetNaturalHeight());
             }

@@ -118,7 +118,7 @@ namespace ui.x.raw
 
         protected override Prop<double> GetNaturalWidth()
         {
-            return _realText.Map(v => (double) _tmpro.preferredWidth / resolution.Ui.Scale);
+            return _realText.Map(v => _tmpro.preferredWidth / resolution.Ui.Scale);
         }
 
         protected override Prop<double> GetNaturalHeight()
@@ -126,7 +126,7 @@ namespace ui.x.raw
             return RealW.Map(v =>
             {
                 _tmpro.rectTransform.sizeDelta = new Vector2((float) (v * resolution.Ui.Scale), 0f);
-                return (double) _tmpro.preferredHeight / resolution.Ui.Scale;
+                return _tmpro.preferredHeight / resolution.Ui.Scale;
             });
         }
     }

@@ -44,23 +44,22 @@ namespace ui.x.raw
         {
             var metaHeight = (childH.Count == 0) ? 0.0 : (childH.Count - 1) * (_padY);
             var contentHeight = childH.Select(v => v.Get()).Sum();
-            var yy = thisH.Get() - PadT - PadB - contentHeight - metaHeight;
+            var extraH = thisH.Get() - PadT - PadB - contentHeight - metaHeight;
             var y = -thisH.Get() / 2.0 + PadT;
 
             if (_alignment.IsBottom())
             {
-                y += yy;
+                y += extraH;
             }
             else if (!_alignment.IsTop())
             {
-                y += (yy) / 2.0;
+                y += extraH / 2.0;
             }
             
             for (var i = 0; i < childY.Count; i++)
             {
-                var index = i;
-                var ch = childH[index].Get();
-                childY[index].Set(y + ch / 2.0);
+                var ch = childH[i].Get();
+                childY[i].Set(y + ch / 2.0);
                 y += ch + _padY;
             }
         }

@@ -126,7 +126,7 @@ namespace ui.q.lego.alias
                 )[
                     X.HDiv(U.Parent)[
                         Txt.BtnGreen(L.Btn.Getrubies),
-                        X.Img(state.GameState.OfTypeId(2).AssetKey(AssetSize.Tiny))
+                        X.Img(state.GameState.OfTypeId(state.PermanentId.IdGem).AssetKey(AssetSize.Tiny))
                     ]
                 ];
         }
