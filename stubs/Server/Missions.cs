@@ -11,6 +11,7 @@ using coregame.engine.input;
 using library.item.libraryItem;
 using library.item.libraryItem.skillData.skillData;
 using library.tutorialItem.tutorialItem;
+using state;
 using utils.SimpleJSON;
 
 namespace server
@@ -107,17 +108,17 @@ namespace server
 			hero["level"] = level;
 			if (stats != null)
 			{
-				hero["stamina"] = (int) Math.Round(stats.Stamina + BonusOf(bonuses, 38));
-				hero["agility"] = (int) Math.Round(stats.Agility + BonusOf(bonuses, 39));
-				hero["strength"] = (int) Math.Round(stats.Strength + BonusOf(bonuses, 40));
+				hero["stamina"] = (int) Math.Round(stats.Stamina + BonusOf(bonuses, PermanentId.BonusStamina));
+				hero["agility"] = (int) Math.Round(stats.Agility + BonusOf(bonuses, PermanentId.BonusAgility));
+				hero["strength"] = (int) Math.Round(stats.Strength + BonusOf(bonuses, PermanentId.BonusStrength));
 			}
-			hero["critMultiplier"] = StartValue(41) + BonusOf(bonuses, 41);
-			hero["attackSpeed"] = StartValue(42) + BonusOf(bonuses, 42);
-			hero["movementSpeed"] = StartValue(43) + BonusOf(bonuses, 43);
+			hero["critMultiplier"] = StartValue(PermanentId.BonusCritMultiplier) + BonusOf(bonuses, PermanentId.BonusCritMultiplier);
+			hero["attackSpeed"] = StartValue(PermanentId.BonusAttackSpeed) + BonusOf(bonuses, PermanentId.BonusAttackSpeed);
+			hero["movementSpeed"] = StartValue(PermanentId.BonusMovementSpeed) + BonusOf(bonuses, PermanentId.BonusMovementSpeed);
 			hero["assetKeyCharacter"] = _players.Lib.Settings.Coregame.HeroCharacter;
 			hero["assetKeyFrame"] = _players.Lib.Settings.Coregame.HeroFrame;
 			var extra = new JSONArray();
-			foreach (var bonus in bonuses.Where(b => b.Key >= 44 && b.Key <= 51).OrderBy(b => b.Key))
+			foreach (var bonus in bonuses.Where(b => b.Key >= PermanentId.BonusHealth && b.Key <= PermanentId.BonusIgnoreArmor).OrderBy(b => b.Key))
 			{
 				var node = new JSONObject();
 				node.Add("bonusId", bonus.Key);

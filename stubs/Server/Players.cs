@@ -17,6 +17,7 @@ using library.requirements;
 using library.requirements.item;
 using library.requirements.item.requirementsItem;
 using library.root;
+using state.items;
 using state.reject;
 using utils.SimpleJSON;
 
@@ -478,13 +479,13 @@ namespace server
 				}
 				var node = Node(player, quest.TypeId);
 				var state = node["state"].AsInt;
-				if (state != 1 && state != 2)
+				if (state != SQuest.NEW && state != SQuest.IN_PROGRESS)
 				{
 					continue;
 				}
 				var progress = Math.Min(quest.RequiredAmount, node["progress"].AsInt + amount);
 				node["progress"] = progress;
-				node["state"] = progress >= quest.RequiredAmount ? 3 : 2;
+				node["state"] = progress >= quest.RequiredAmount ? SQuest.REWARD_READY : SQuest.IN_PROGRESS;
 				Changed(quest.TypeId);
 			}
 		}
@@ -761,11 +762,11 @@ namespace server
 			{
 				throw new RpcException(404, "unknown quest " + questId);
 			}
-			if (Get(player, questId, "state") != 3)
+			if (Get(player, questId, "state") != SQuest.REWARD_READY)
 			{
 				throw new RpcException(403, "quest " + questId + " has no reward ready");
 			}
-			Set(player, questId, "state", 4);
+			Set(player, questId, "state", SQuest.COMPLETED);
 			foreach (var reward in quest.Rewards)
 			{
 				Give(player, reward.TypeId, Roll(reward));

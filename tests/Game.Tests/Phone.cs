@@ -52,7 +52,7 @@ namespace Game.Tests
 			var saved = JSON.Parse(File.ReadAllText(players));
 			var player = saved["players"][0];
 			foreach (JSONNode item in player["items"]) {
-				if (item["typeId"].AsInt == 6) {
+				if (item["typeId"].AsInt == state.PermanentId.IdPlayerLevel) {
 					item["amount"] = 2;
 				}
 			}

@@ -23,7 +23,7 @@ namespace Game.Tests.Start
 
 			Assert.Contains("AppMetrica: event Registration ", phone.Log);
 			Assert.DoesNotContain(phone.Log, l => l.StartsWith("AppMetrica: event CompleteTeamLevel"));
-			Assert.Equal(1, phone.Server.StateOf("1")["items"].AsArray.Count(i => i["typeId"].AsInt == 6 && i["amount"].AsInt == 1));
+			Assert.Equal(1, phone.Server.StateOf("1")["items"].AsArray.Count(i => i["typeId"].AsInt == state.PermanentId.IdPlayerLevel && i["amount"].AsInt == 1));
 			phone.Send("tap no such button");
 			phone.WaitForLog("no button no such button 1");
 		}
